@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// On means sound volume 1, off means 0.
+/// </summary>
+public class ChangeSound : SwitchButtonCommand
+{
+	protected override void HandleButtonStateChange (bool obj)
+	{
+		base.HandleButtonStateChange (obj);
+		AudioManager.Instance.SoundVolume = Util.BoolToInt(obj);
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Used for animation in dashboard click playerduel baner
+/// </summary>
+public class PlayerDuelEffect : MonoBehaviour {
+
+	/// <summary>
+	/// transform of effect
+	/// </summary>
+	private Transform effect;
+	/// <summary>
+	/// vector to revirt position
+	/// </summary>
+	private Vector3 vec1;
+	
+
+	/// <summary>
+	/// Starts the highlight at x = -95 and keeps that spot as the restart point.
+	/// </summary>
+	void Start()
+	{
+		effect = this.transform;
+		effect.localPosition = new Vector3(-95,effect.localPosition.y,effect.localPosition.z);
+		vec1 = effect.localPosition;
+	}
+	
+	/// <summary>
+	/// Moves right at 90 units per second until x reaches 95, then jumps back to -95, looping the
+	/// sweep.
+	/// </summary>
+	void FixedUpdate()
+	{
+
+		if(effect.localPosition.x < 95)
+		effect.Translate(Vector3.right * Time.smoothDeltaTime*90);
+		else
+			effect.localPosition = vec1;
+		
+	}
+	
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using System;
+
+public class PointBasedEvent : MonoBehaviour
+{
+
+	public int pointStartThreshold;
+	public int pointInterval = 1000;
+	public float pointIntervalIncreaseMultiplier = 1.2f;
+	public float pointIntervalVariation = 0.5f;
+	private int lastValue;
+
+	public event Action PointThresholdReached;
+
+	// Use this for initialization
+	private void Start ()
+	{
+		lastValue = pointStartThreshold / pointInterval;
+	}
+	
+	// Update is called once per frame
+	private void Update ()
+	{
+		// Fires at most once per frame. With start 0 and interval 1000, the first event comes at
+		// 1000 points; the interval then grows to 1200, so the next comes at 2400.
+		if ((LevelManager.Instance.Points - pointStartThreshold) / pointInterval > lastValue) {
+			OnPontThresholdReached ();
+
+			lastValue++;
+			pointInterval = (int)(pointInterval * pointIntervalIncreaseMultiplier);
+		}
+	}
+
+	private void OnPontThresholdReached ()
+	{
+		if (PointThresholdReached != null)
+			PointThresholdReached ();
+	}
+}
