@@ -89,6 +89,7 @@ public class AndroidChartBoostProvider : MonoBehaviour, IAdsProvider
 	{
 		ChartBoostAndroidManager.didFailToLoadInterstitialEvent += didFailToLoadInterstitialEvent;
 		ChartBoostAndroidManager.didFinishInterstitialEvent += didFinishInterstitialEvent;
+		ChartBoostAndroidManager.didCacheInterstitialEvent += didCacheInterstitialEvent;
 
 		ChartBoostAndroidManager.didFailToLoadMoreAppsEvent += didFailToLoadMoreAppsEvent;
 		ChartBoostAndroidManager.didFinishMoreAppsEvent += didFinishMoreAppsEvent;
@@ -129,8 +130,7 @@ public class AndroidChartBoostProvider : MonoBehaviour, IAdsProvider
 	}
 	/// <summary>
 	/// The first cache of a new named location is shown at once and a new cache is requested; later
-	/// caches only mark the location ready. Not subscribed in InitEventHandlers, so only runs if
-	/// wired elsewhere.
+	/// caches only mark the location ready.
 	/// </summary>
 	private void didCacheInterstitialEvent( string location )
 	{

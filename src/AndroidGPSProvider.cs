@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Logger = Utils.Logger;
 
 public class AndroidGPSProvider : MonoBehaviour
 {

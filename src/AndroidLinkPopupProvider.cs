@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Logger = Utils.Logger;
 
 public class AndroidLinkPopupProvider : MonoBehaviour,IAdsProvider
 {

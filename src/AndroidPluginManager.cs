@@ -901,6 +901,23 @@ public class AndroidPluginManager : PlatformPluginManager
 		backgroundSemafor.Block();
 	}
 
+	/// <summary>
+	/// A resume raises BackFromBackground unless a provider's own view blocked it; a block covers one
+	/// resume, as on iOS.
+	/// </summary>
+	public override void OnApplicationPause(bool pause)
+	{
+		base.OnApplicationPause(pause);
+		if(!pause)
+		{
+			if(!backgroundSemafor.IsBlocked)
+			{
+				OnBackFromBackground();
+			}
+			backgroundSemafor.Unblock();
+		}
+	}
+
     /// <summary>
     /// Inits the plist.
     /// </summary>

@@ -14,9 +14,9 @@ public class EditorPluginManager : PlatformPluginManager
 {
 	#region cached values for showing ad
 
-	protected Ad actualAd = null;
+	protected Ad actualAd;
 
-	protected Ad actualBanner = null;
+	protected Ad actualBanner;
 
 	#endregion
 
@@ -111,7 +111,7 @@ public class EditorPluginManager : PlatformPluginManager
 		base.HideBanner();
 
 		// Nothing to hide when no banner has been shown or its tag has no registered provider.
-		if (adsProviders == null || actualBanner == null || string.IsNullOrEmpty(actualBanner.Name)) {
+		if (adsProviders == null || string.IsNullOrEmpty(actualBanner.Name)) {
 			return;
 		}
 		

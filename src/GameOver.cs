@@ -15,6 +15,7 @@ public class GameOver : Label
 	{
 		spriteFont.text = textMessage + restartCounter;
 		renderer.enabled = false;
+		LevelManager.Instance.GameOver += HandleGameOver;
 	}
 	
 	void HandleGameOver() 

@@ -166,6 +166,7 @@ public class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     {
         if (type == AdType.fullscreen)
         {
+            isAdShow = true;
             return true;
         }
 

@@ -85,6 +85,24 @@ public class IOSMoPubProvider : MonoBehaviour, IAdsProvider
         }
     }
 
+    /// <summary>
+    /// Called by name from native code when the interstitial fails to load or closes.
+    /// </summary>
+    private void FailToLoadInterestitial(string param)
+    {
+        isAdShow = false;
+        OnAdFail();
+    }
+
+    private void AdClose()
+    {
+        if (isAdShow)
+        {
+            isAdShow = false;
+            OnEndOfAd();
+        }
+    }
+
     private void ShowBannerFail(string text)
     {
         isBannerShow = false;

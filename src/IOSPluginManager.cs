@@ -687,6 +687,9 @@ public class IOSPluginManager : PlatformPluginManager
         etcetera.UpdatePopupFinnishedEvent += OnUpdatePopupFinnished;
         etcetera.FalseBackFromBackgroundEvent += BlockBackFromBackground;
         #endregion
+        GameObject propellerObject = new GameObject("PropellerSDKProvider", typeof(PropellerSDKProvider));
+        propeller = propellerObject.GetComponent<PropellerSDKProvider>();
+        propeller.Initialize(transform);
         #region ADSPROVIDERS
         adsProviders = new Dictionary<string, IAdsProvider>();
         // Chartboost needs both the app id and the signature. If either is empty, no "CB" entry

@@ -183,7 +183,7 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
         
         float bannerX, bannerY;
         
-        if(position == BannerPosition.bottom_center || position == BannerPosition.down_left || position == BannerPosition.bottom_right)
+        if(position == BannerPosition.bottom_center || position == BannerPosition.bottom_left || position == BannerPosition.bottom_right)
         {
             bannerY = resolution.y - size.y;
         }
@@ -191,7 +191,7 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
         {
             bannerY = 0.1f;
         }
-        if(position == BannerPosition.down_left ||position == BannerPosition.up_left)
+        if(position == BannerPosition.bottom_left ||position == BannerPosition.up_left)
         {
             bannerX = 0.1f;
         }
@@ -209,7 +209,7 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
         }
         
         Logger.Log("CREATE BANNER IN bannerX=" + bannerX + " bannerY=" + bannerY + " size=" + size);
-        // rvBanner is never assigned here, so callers always get null back.
+        rvBanner = revmob.CreateBanner(bannerX, bannerY, size.x, size.y, allScreenOrients);
         return rvBanner;
     }
 
@@ -309,8 +309,9 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
             this.transform.parent = parent;
         
 
-        // ids must hold at least one element; ids[0] is the iOS app id.
-        Dictionary<string, string> _appIDs = new Dictionary<string, string>{{"IOS", ids[0]}};
+        // ids must hold at least one element; ids[0] is the app id of the platform running, and
+        // AndroidRevmobProvider passes the Android one through here too.
+        Dictionary<string, string> _appIDs = new Dictionary<string, string>{{"IOS", ids[0]}, {"Android", ids[0]}};
 
         // RevMob sends its callbacks to the object with this transform's name, so the name must
         // stay unique in the scene.

@@ -95,6 +95,15 @@ public class IOSiAdProvider : MonoBehaviour, IAdsProvider
     {
     }
 
+    void AdClose()
+    {
+        if (isAdShow)
+        {
+            isAdShow = false;
+            OnEndOfAd();
+        }
+    }
+
 
 
 

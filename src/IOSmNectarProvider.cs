@@ -50,6 +50,24 @@ public class IOSmNectarProvider : MonoBehaviour, IAdsProvider
             ShowMoreGamesEvent();
     }
 
+    /// <summary>
+    /// Called by name from native code when the interstitial fails to load or closes.
+    /// </summary>
+    private void FailToLoadInterestitial(string param)
+    {
+        isAdShow = false;
+        OnAdFail();
+    }
+
+    private void AdClose()
+    {
+        if (isAdShow)
+        {
+            isAdShow = false;
+            OnEndOfAd();
+        }
+    }
+
     #endregion
     #region IAdsProvider implementation
     public void Initialize (Transform parent, string[] ids)

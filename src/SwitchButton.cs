@@ -15,7 +15,7 @@ public class SwitchButton : Button
         base.Start();
 
         // With no pref name the state keeps its default value of false, not defaultState.
-        if (prefName != PrefNamesInt.none)
+        if (prefName != PrefNamesInt.Default)
         {
             state = Util.IntToBool(PlayerPrefs.GetInt(prefName.ToString(), Util.BoolToInt(defaultState)));
         }

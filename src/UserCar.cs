@@ -203,6 +203,7 @@ public class UserCar : StoringMonoBehaviour
     {
         ChangeSpeed();
         Steer();
+        transform.position = Road.Instance.ClampToRoad(transform.position, Size);
     }
 
     private void OnLevelWasLoaded(int level)

@@ -1,0 +1,314 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 5: the iOS plugin manager in the PluginManagerTest scene, over the native stand-in (plists in
+/// Assets/Plugins/iOS, OS 8.1) and the SDK stand-ins; native callbacks are sent as the host's `send`.
+/// </summary>
+public class IOSTests
+{
+	/// <summary>
+	/// Console output (the engine's log) while it lives.
+	/// </summary>
+	public sealed class Log : IDisposable
+	{
+		private readonly TextWriter original = Console.Out;
+		private readonly StringWriter writer = new StringWriter();
+
+		public Log()
+		{
+			Console.SetOut(writer);
+		}
+
+		public string Text
+		{
+			get { return writer.ToString(); }
+		}
+
+		public void Dispose()
+		{
+			Console.SetOut(original);
+		}
+	}
+
+	private static string RepoRoot([CallerFilePath] string path = "")
+	{
+		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
+	}
+
+	/// <summary>
+	/// Builds the iOS PluginManagerTest scene and lets the manager read its remote configuration: the
+	/// shipped one, or remoteConfig's plist entries (the xmlUrl is relative to the current directory).
+	/// </summary>
+	public static void StartScene(string remoteConfig)
+	{
+		PlayerLoop.Reset();
+		SdkNetwork.Restore();
+		GameCenter.ResetForTest();
+		PropellerSDK.ResetForTest();
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.filePath = null;
+		PlayerPrefs.DeleteAll();
+		string directory = RepoRoot();
+		if (remoteConfig != null)
+		{
+			directory = Path.Combine(Path.GetTempPath(), "ios-tests");
+			Directory.CreateDirectory(Path.Combine(directory, "Assets", "PluginManager"));
+			File.WriteAllText(Path.Combine(directory, "Assets", "PluginManager", "iosRemoteConfig.xml"), "<plist version=\"1.0\"><dict>" + remoteConfig + "</dict></plist>");
+		}
+		Directory.SetCurrentDirectory(directory);
+		PluginManagerTestScene.Build();
+		PlayerLoop.Run(0.5f);
+	}
+
+	private static string Entry(string key, string value)
+	{
+		return "<key>" + key + "</key><string>" + value + "</string>";
+	}
+
+	private static T Find<T>() where T : UnityEngine.Object
+	{
+		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+	}
+
+	[Fact]
+	public void Start_ReadsTheNativePlist_AndSwitchesOffTheRemotelyDisabledProviders()
+	{
+		StartScene(null);
+
+		Assert.True(PluginManager.IsPluginManagerReady);
+		Assert.Equal("local-leaderboard-normal", PluginManager.GetLocalParameter("leaderboardID_Normal"));
+		Assert.Equal("https://itunes.apple.com/app/id100000001", PluginManager.GetAppLink());
+		Assert.False(Find<IOSMdotMProvider>().IsProviderEnable);
+		Assert.False(Find<IOSmNectarProvider>().IsProviderEnable);
+		Assert.True(Find<IOSChartBoostProvider>().IsProviderEnable);
+	}
+
+	[Theory]
+	[InlineData("8.1", false)]
+	[InlineData("8.2", true)]
+	[InlineData("9", true)]
+	public void DisabledProviders_AreSwitchedOffOnlyFromTheirOsVersionOn(string osVersion, bool enabled)
+	{
+		StartScene(Entry("DISABLED_AD_PROVIDERS", "CB;RM") + Entry("OS_VERSION_TO_DISABLE_PROVIDERS", osVersion));
+
+		Assert.Equal(enabled, Find<IOSChartBoostProvider>().IsProviderEnable);
+		Assert.Equal(enabled, Find<IOSRevmobProvider>().IsProviderEnable);
+	}
+
+	[Fact]
+	public void Ads_AFailingProviderGivesWayToTheNext_AndLocationAdsShowAtTheirLocation()
+	{
+		StartScene(Entry("AD_SEQUENCE", "CB;IA;RM") + Entry("AD_SEQUENCE_MAIN_MENU", "CB@MainMenu"));
+		using (Log log = new Log())
+		{
+			SdkNetwork.Fail("Chartboost");
+			PluginManager.ShowAdIfPossible();
+			PlayerLoop.Run(0.5f);
+			Host.Execute("send iAdProvider FailToLoadInterestitial nofill");
+			PlayerLoop.Run(2f);
+			Assert.Contains("[RevMob] ShowFullscreen()", log.Text);
+
+			SdkNetwork.Restore();
+			PluginManager.ShowAdWithVariant(AdVariant.main_menu);
+			PlayerLoop.Run(2f);
+			Assert.Contains("[Chartboost] showInterstitial(MainMenu)", log.Text);
+			Assert.Contains("End of ad", log.Text.Substring(log.Text.LastIndexOf("showInterstitial(MainMenu)")));
+		}
+	}
+
+	[Theory]
+	[InlineData("", 9.5f, 11f)]
+	[InlineData("MM", 0f, 0.5f)]
+	public void FailedBanner_IsRetriedAfterTenSecondsOrAtOnceFromTheSaveSequence(string saveSequence, float notBefore, float by)
+	{
+		StartScene(Entry("BANNER_SEQUENCE", "AdMob;MP") + Entry("SAVE_BANNERS_SEQUENCE", saveSequence) + Entry("BANNER_SEQUENCE_TEST", "MM"));
+		using (Log log = new Log())
+		{
+			PluginManager.ShowBanner(BannerPosition.bottom_center);
+			Host.Execute("send AdMobAdsProvider ShowBannerFail nofill");
+			if (notBefore > 0f)
+			{
+				PlayerLoop.Run(notBefore);
+				Assert.DoesNotContain("[MoPub] createBanner", log.Text);
+			}
+			PlayerLoop.Run(by - notBefore);
+			Assert.Contains(saveSequence == "" ? "[MoPub] createBanner" : "[MdotM] createBanner", log.Text);
+
+			PluginManager.HideBanner();
+			PluginManager.ShowBannerWithVariant("TEST", BannerPosition.up_center);
+			Assert.Contains("[MdotM] createBanner(normal_iphone, top_center)", log.Text);
+		}
+	}
+
+	[Fact]
+	public void GameCenter_ReportsScoresAndAchievements_AndFindsTheWorldRank()
+	{
+		StartScene(null);
+		string rank = null;
+		PluginManagerActionString onRank = value => rank = value;
+		PluginManager.GetWorldRankSucesfullEvent += onRank;
+
+		PluginManager.GetWorldRank("leaderboardID_Normal");
+		PlayerLoop.Run(0.5f);
+		Assert.Equal("_", rank);
+		PluginManager.ReportScore(120, "leaderboardID_Normal");
+		PluginManager.GetWorldRank("leaderboardID_Normal");
+		PlayerLoop.Run(0.5f);
+		Assert.Equal("1", rank);
+		PluginManager.GetWorldRankSucesfullEvent -= onRank;
+
+		Assert.Equal("Local Player", PluginManager.GetGameCenterPlayerName());
+		PluginManager.ReportAchievement("achievementID_Test", 100f);
+		Assert.True(PluginManager.IsAchievementReached("achievementID_Test"));
+		PluginManager.ResetAchievements();
+		Assert.False(PluginManager.IsAchievementReached("achievementID_Test"));
+	}
+
+	[Theory]
+	[InlineData("leaderboardID_Unknown", false)]
+	[InlineData("leaderboardID_Normal", true)]
+	public void WorldRank_FailsForAnUnknownLeaderboardOrWhenGameCenterIsDown(string leaderboard, bool networkDown)
+	{
+		StartScene(null);
+		bool failed = false;
+		PluginManagerAction onFail = () => failed = true;
+		PluginManager.GetWorldRankFailEvent += onFail;
+		if (networkDown)
+		{
+			SdkNetwork.Fail("GameCenter");
+		}
+
+		PluginManager.GetWorldRank(leaderboard);
+		PlayerLoop.Run(0.5f);
+		PluginManager.GetWorldRankFailEvent -= onFail;
+
+		Assert.True(failed);
+	}
+
+	[Fact]
+	public void Purchase_StaysUnpaid_AndTheStoresAnswersArriveAsEvents()
+	{
+		StartScene(null);
+		string failedKey = null;
+		int restores = 0;
+		PluginManagerActionString onFail = key => failedKey = key;
+		PluginManagerAction onRestoreFail = () => restores -= 1;
+		PluginManagerAction onRestored = () => restores += 10;
+		PluginManager.PurchaseInappFailEvent += onFail;
+		PluginManager.RestoreInappsFailEvent += onRestoreFail;
+		PluginManager.RestoreInappsSuccessfullEvent += onRestored;
+
+		PluginManager.BuyInapp("TEST_INAPP");
+		Host.Execute("send StoreKitProivider PurchaseFail com.example.game.testinapp");
+		PluginManager.RestoreInapps();
+		Host.Execute("send StoreKitProivider RestoreFail cancelled");
+		Host.Execute("send StoreKitProivider RestoreSuccessfull");
+		PluginManager.PurchaseInappFailEvent -= onFail;
+		PluginManager.RestoreInappsFailEvent -= onRestoreFail;
+		PluginManager.RestoreInappsSuccessfullEvent -= onRestored;
+
+		Assert.Equal("TEST_INAPP", failedKey);
+		Assert.Equal(9, restores);
+		Assert.False(PluginManager.IsInappBought("TEST_INAPP"));
+	}
+
+	[Fact]
+	public void Popups_Prompts_UpdatePopupAndMail_AreAnsweredByTheNativeDialogs()
+	{
+		StartScene(null);
+		string answer = null;
+		PluginManagerActionString onClick = button => answer = "popup " + button;
+		AdActionDoubleString onTwoFields = (first, second) => answer = "prompt " + first + "+" + second;
+		PluginManager.PopupButtonClickEvent += onClick;
+		PluginManager.PromptWithTwoFieldFinishedEvent += onTwoFields;
+		using (Log log = new Log())
+		{
+			PluginManager.ShowPopup("Title", "Message", new string[] { "Yo", "Not YO" });
+			Host.Execute("send EtceteraManager alertButtonClicked Not YO");
+			Assert.Equal("popup Not YO", answer);
+			PluginManager.ShowPrompt("Title", "Message", "first", "second", true);
+			Host.Execute("send EtceteraManager twoFieldPromptFinishedWithText a|||b");
+			Assert.Equal("prompt a+b", answer);
+
+			IOSEtceteraProvider etcetera = Find<IOSEtceteraProvider>();
+			etcetera.ShowUpdatePopup("1.1", "fixes");
+			Host.Execute("send EtceteraManager alertButtonClicked Update Now");
+			Assert.Contains("Application.OpenURL: https://itunes.apple.com/app/id100000001", log.Text);
+			Assert.Equal("prompt a+b", answer);
+			etcetera.ShowUpdatePopup("1.1", "fixes");
+			Assert.Equal(2, log.Text.Split("What's new in 1.1").Length);
+
+			Assert.True(PluginManager.ShowMailComposer("test@mail.example", "Subject", "Body", false));
+			Assert.Contains("showMailComposer(to test@mail.example", log.Text);
+		}
+		PluginManager.PopupButtonClickEvent -= onClick;
+		PluginManager.PromptWithTwoFieldFinishedEvent -= onTwoFields;
+	}
+
+	[Fact]
+	public void Resume_RaisesBackFromBackgroundOnlyAfterARealStayOutside()
+	{
+		StartScene(null);
+		int backs = 0;
+		PluginManagerAction onBack = () => backs++;
+		PluginManager.BackFromBackgroundEvent += onBack;
+
+		PluginManager.ShowLeaderboards(LeaderboardTimeScope.all);
+		Host.Execute("pause");
+		Host.Execute("resume");
+		Assert.Equal(0, backs);
+		Host.Execute("pause");
+		Host.Execute("resume");
+		PluginManager.BackFromBackgroundEvent -= onBack;
+
+		Assert.Equal(1, backs);
+	}
+
+	[Fact]
+	public void Propeller_LaunchesAndReportsTheMatch_AndItsAnswersReachThePluginManager()
+	{
+		StartScene(null);
+		string events = "";
+		PluginManagerAction onStart = () => events += "start;";
+		PluginManagerAction onEnd = () => events += "end;";
+		PluginManagerActionInt onCount = count => events += "count " + count + ";";
+		PluginManager.PropellerStartMatchEvent += onStart;
+		PluginManager.PropellerEndGUIEvent += onEnd;
+		PluginManager.PropellerUpdateChallengeCountEvent += onCount;
+		PropellerSDK.RecordChallengeForTest();
+
+		Assert.False(PluginManager.LaunchPropellerAferMatch(10));
+		Assert.True(PluginManager.LaunchPropeller());
+		PlayerLoop.Run(1.5f);
+		Assert.True(PluginManager.LaunchPropellerAferMatch(10));
+		Assert.False(PluginManager.LaunchPropellerAferMatch(10));
+		PlayerLoop.Run(1.5f);
+		PluginManager.GetChallengeCounts();
+		PlayerLoop.Run(1.5f);
+		PluginManager.PropellerStartMatchEvent -= onStart;
+		PluginManager.PropellerEndGUIEvent -= onEnd;
+		PluginManager.PropellerUpdateChallengeCountEvent -= onCount;
+
+		Assert.Equal("start;end;count 1;", events);
+	}
+
+	[Fact]
+	public void TestPlistButtons_PrintTheAppVersionAndEveryEntryOfTestplist()
+	{
+		StartScene(null);
+		using (Log log = new Log())
+		{
+			Host.Execute("tap 550 30");
+			Host.Execute("tap 550 100");
+
+			Assert.Contains("App Verssion: 1.0", log.Text);
+			Assert.Contains("testString   :   Hello from testplist", log.Text);
+			Assert.Contains("testNumber   :   42", log.Text);
+			Assert.Contains("testBool   :   true", log.Text);
+		}
+	}
+}
