@@ -6,9 +6,10 @@ using UnityEngine;
 /// (orthographic, 50 units half height): the road (a trapezoid 64 wide at the bottom, 40 at the top, 100 high,
 /// with its "RoadModel" collider), the player car at y -35, the spawners with their pooled children (traffic,
 /// roadside trees and buildings, bridges, ammo powerups, milestone signs), a "LaneChange" trigger, the top border
-/// that stops bullets, and the managers. The GUI camera at (1000, 0, 0) shows the HUD and the buttons (see
-/// SceneKit: 72 pixels a unit, its centre at pixel (640, 360)): steer left at pixel (136, 612), steer right at
-/// (1144, 612), fire at (964, 612), pause at (1180, 50), the first-run help panel at the centre.
+/// that stops bullets, and the managers (the plugin manager too, which reports the scores). The GUI camera at
+/// (1000, 0, 0) shows the HUD and the buttons (see SceneKit: 72 pixels a unit, its centre at pixel (640, 360)):
+/// steer left at pixel (136, 612), steer right at (1144, 612), fire at (964, 612), pause at (1180, 50), the
+/// first-run help panel at the centre.
 /// Objects are built inactive and woken in order at the end, so every Awake finds its parts.
 /// </summary>
 public static class GameScene
@@ -19,7 +20,7 @@ public static class GameScene
 	public const string MenuLevel = "Menu";
 
 	/// <summary>
-	/// Layers the scripts look up by name.
+	/// Layers: those the scripts look up by name, and the bullets' own.
 	/// </summary>
 	public const int PlayerLayer = 9, AICarLayer = 10, ObstaclesLayer = 11, PowerupLayer = 12, BorderLayer = 13, BulletLayer = 14;
 
@@ -33,7 +34,6 @@ public static class GameScene
 		LayerMask.SetLayerName(ObstaclesLayer, "Obstacles");
 		LayerMask.SetLayerName(PowerupLayer, "Powerup");
 		LayerMask.SetLayerName(BorderLayer, "BorderTriggers");
-		LayerMask.SetLayerName(BulletLayer, "Bullet");
 		// The project's collision matrix: bullets leave the player's car without touching it.
 		Physics.IgnoreLayerCollision(PlayerLayer, BulletLayer, true);
 
@@ -45,9 +45,9 @@ public static class GameScene
 		Camera gui = SceneKit.GuiCamera(new Vector3(1000f, 0f, 0f));
 		SceneKit.Managers(gui);
 
-		LevelManager level = Root("LevelManager", Vector3.zero, 0).AddComponent<LevelManager>();
-		level.countdown = 3;
-		level.maxLives = 3;
+		// The plugin manager that reports scores (the one a menu started stays; this one then goes).
+		Root("PluginManager", Vector3.zero, 0).AddComponent<PluginManager>();
+		Root("LevelManager", Vector3.zero, 0).AddComponent<LevelManager>();
 		BuildSettings();
 		Root("Counter", Vector3.zero, 0).AddComponent<Counter>();
 		Root("MovingObjectManager", Vector3.zero, 0).AddComponent<MovingObjectManager>();
@@ -62,9 +62,9 @@ public static class GameScene
 		BuildAudio();
 
 		Transform hud = Root("HUD", gui.transform.position + Vector3.forward * 10f, SceneKit.GuiLayer).transform;
-		GameLockedHoldButton left = SteerButton("LeftButton", hud, new Vector2(-7f, -3.5f));
-		GameLockedHoldButton right = SteerButton("RightButton", hud, new Vector2(7f, -3.5f));
-		GameLockedHoldButton fire = SteerButton("FireButton", hud, new Vector2(4.5f, -3.5f));
+		GameLockedHoldButton left = HeldButton("LeftButton", hud, new Vector2(-7f, -3.5f));
+		GameLockedHoldButton right = HeldButton("RightButton", hud, new Vector2(7f, -3.5f));
+		GameLockedHoldButton fire = HeldButton("FireButton", hud, new Vector2(4.5f, -3.5f));
 		PlayerInput input = Root("PlayerInput", Vector3.zero, 0).AddComponent<PlayerInput>();
 		input.leftButton = left;
 		input.rightButton = right;
@@ -143,7 +143,7 @@ public static class GameScene
 
 	private static void BuildTraffic()
 	{
-		AICarManager traffic = Spawner<AICarManager>("AICarManager", 40f, 2, new float[] { 800f, 2000f });
+		AICarManager traffic = Spawner<AICarManager>("AICarManager", 40f, 2, new float[] { 60f, 150f });
 		traffic.enableLaneSwitching = true;
 		AICar("AICar", traffic.transform, -1);
 		AICar("AICarBlue", traffic.transform, -1);
@@ -159,14 +159,14 @@ public static class GameScene
 		GameObject model = Sprite("Model", car.transform, Vector3.zero, 4f, 8f, AICarLayer);
 		model.AddComponent<PositionBasedChange>().position = 0.5f;
 		// Cars coming up from behind slow down inside this box.
-		BoxCollider trigger = Trigger(Child("collisionTrigger", car.transform, new Vector3(0f, -8f, 0f), AICarLayer), new Vector3(3f, 10f, 2f));
+		Trigger(Child("collisionTrigger", car.transform, new Vector3(0f, -8f, 0f), AICarLayer), new Vector3(3f, 10f, 2f));
 		Explosion(car.transform);
 		car.AddComponent<AICar>().spawnThreshold = spawnThreshold;
 	}
 
 	private static void BuildRoadside()
 	{
-		RoadsideObjectManager roadside = Spawner<RoadsideObjectManager>("RoadsideObjectManager", 30f, 2, new float[0]);
+		RoadsideObjectManager roadside = Spawner<RoadsideObjectManager>("RoadsideObjectManager", 30f, 7, new float[0]);
 		MovingObject tree = Child("Tree", roadside.transform, Vector3.zero, 0).AddComponent<MovingObject>();
 		GameObject treeModel = Sprite("Model", tree.transform, Vector3.zero, 6f, 10f, 0);
 		treeModel.AddComponent<LookAtMainCamera>();
@@ -303,8 +303,12 @@ public static class GameScene
 		Button help = SceneKit.Button<Button>("HelpInfo", hud, new Vector2(0f, 0f), new Vector2(6f, 3f));
 		GameObject leftArrow = SceneKit.Sprite("HelpArrowLeft", help.transform, new Vector3(-0.9f, -0.5f, 0f), new Vector2(0.1f, 0.2f));
 		GameObject rightArrow = SceneKit.Sprite("HelpArrowRight", help.transform, new Vector3(0.9f, -0.5f, 0f), new Vector2(0.1f, 0.2f));
-		leftArrow.AddComponent<Swing>().swingExtent = 0.3f;
-		rightArrow.AddComponent<Swing>().swingExtent = 0.3f;
+		foreach (GameObject arrow in new GameObject[] { leftArrow, rightArrow })
+		{
+			Swing swing = arrow.AddComponent<Swing>();
+			swing.swingExtent = 0.3f;
+			swing.speed = 3f;
+		}
 		exSpriteFont caption = SceneKit.Caption(help.transform, "HOLD LEFT OR RIGHT TO STEER");
 
 		FlashSprites flash = SceneKit.Node("FlashSprites", hud, Vector3.zero).AddComponent<FlashSprites>();
@@ -332,7 +336,7 @@ public static class GameScene
 		return menu;
 	}
 
-	private static GameLockedHoldButton SteerButton(string name, Transform hud, Vector2 position)
+	private static GameLockedHoldButton HeldButton(string name, Transform hud, Vector2 position)
 	{
 		GameLockedHoldButton button = SceneKit.Button<GameLockedHoldButton>(name, hud, position, new Vector2(2.5f, 2.5f));
 		// The pressed look is an overlay, shown while the button is held.

@@ -15,7 +15,7 @@ public static class MenuScene
 	/// </summary>
 	public const string GameLevel = "Game";
 
-	private static readonly Vector2 ModeSize = new Vector2(2.4f, 1.2f);
+	private static readonly Vector2 ModeSize = new Vector2(2.2f, 1.2f);
 	private static readonly Vector2 IconSize = new Vector2(1.2f, 1.2f);
 
 	public static void Build()
@@ -62,9 +62,9 @@ public static class MenuScene
 		}
 		CorneredElements modesRow = modes.AddComponent<CorneredElements>();
 		modesRow.elementsGroup = new GameObject[0];
-		modesRow.distanceBetweenElements = 0.4f;
+		modesRow.distanceBetweenElements = 0.3f;
 		modesRow.corner = CorneredElement.Corner.BottomLeft;
-		modesRow.margin = new Vector2(0.2f, 0.03f);
+		modesRow.margin = new Vector2(0.1f, 0.03f);
 
 		GameObject icons = SceneKit.Node("Icons", main.transform, new Vector3(0f, 0f, SceneKit.ButtonZ));
 		foreach (string name in new string[] { "GameCenterButton", "PluginsMoreGames", "RestoreInApps" })

@@ -181,6 +181,7 @@ public class AndroidAdbuddizProvider : MonoBehaviour, IAdsProvider
 #endif
 
 			StartCoroutine(instantFinish());
+			return true;
 		}
 		
 		return false;

@@ -40,7 +40,7 @@ public class AndroidEtceteraProvider : MonoBehaviour
 		if(button == "Wait" || button == "Update Now")
 		{
 			if(button == "Update Now")
-				{Application.OpenURL("https://itunes.apple.com/app?id=" + PluginManager.GetLocalParameter("appId"));}
+				{Application.OpenURL(PluginManager.GetAppLink());}
 			OnUpdatePopupFinnished();
 		}
 		else

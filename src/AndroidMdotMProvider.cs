@@ -68,6 +68,7 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
         //interstitial
         MdotMAndroidManager.onReceiveInterstitialAdEvent += SuccessfullLoadInterestitial;
         MdotMAndroidManager.onReceiveInterstitialAdErrorEvent += didFailToLoadInterstitialEvent;
+        MdotMAndroidManager.onDismissInterstitialAdEvent += () => didFinishInterstitialEvent(string.Empty);
         MdotMAndroidManager.adWillLeaveApplicationEvent += UserClickedInTheAd;
     }
 

@@ -498,7 +498,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	public void OnBannerIsNotShown()
 	{
 		// Cleared before calling ShowBanner, because IsShowingBannerPossible refuses while
-		// bannerShowed is true. Only RM, AdMob, MP and AL raise this event.
+		// bannerShowed is true. Only RM, MM, AdMob, MP and AL raise this event.
 		bannerShowed = false;
 		ShowBanner(lastBannerParameters);
 	}
@@ -823,6 +823,7 @@ public class AndroidPluginManager : PlatformPluginManager
 			adsProviders["MM"].AdFailEvent += new AdAction(AdFail);
 			adsProviders["MM"].EndOfMoreGamesEvent += new AdAction(EndOfMoreGames);
 			adsProviders["MM"].BannerHideEvent += new AdAction(OnBannerHide);
+			adsProviders["MM"].BannerIsNotShownEvent += new AdAction(OnBannerIsNotShown);
 			adsProviders["MM"].FalseBackFromBackgroundEvent += new AdAction(BlockBackFromBackground);
 		}
 		
@@ -869,6 +870,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		GameObject GOAdBuddizProvider = new GameObject("AndroidAdbuddizProvider", typeof(AndroidAdbuddizProvider));
 		adsProviders.Add("AB", GOAdBuddizProvider.GetComponent<AndroidAdbuddizProvider>() as IAdsProvider);
 		adsProviders["AB"].Initialize(this.transform, null);
+		adsProviders["AB"].EndOfAdEvent += new AdAction(EndOfAd);
 		
 		Logger.Log("InitProviders: AppLovinProvider");
 		// Optional. Only the first AppLovin id is checked, since ParsePlist stores a single entry

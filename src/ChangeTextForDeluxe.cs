@@ -42,9 +42,9 @@ public class ChangeTextForDeluxe : MonoBehaviour {
 		Debug.Log ("====================ChangeText");
 		
 		
-		// Either the saved deluxe flag or the shop reporting "Deluxe" as bought counts as owned;
+		// Either the saved deluxe flag or the shop reporting "Delux" as bought counts as owned;
 		// the smaller 0.40 scale fits the longer label.
-		if(PlayerPrefs.GetInt("BuyDeluxeMode",0) == 1 || ShopManager.Instance.IsItemBought("Deluxe"))//kupione
+		if(PlayerPrefs.GetInt("BuyDeluxeMode",0) == 1 || ShopManager.Instance.IsItemBought("Delux"))//kupione
 		{
 			obj.transform.localScale = new Vector3(0.40f,0.40f,1);
 			obj.GetComponent<exSpriteFont>().text = "Get a Free Game";

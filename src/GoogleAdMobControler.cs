@@ -23,9 +23,9 @@ public class GoogleAdMobControler : MonoBehaviour {
 		
 		public void ShowAdMob()
 		{
-				// Skipped when "iNOadds" is 1; the flag is set even though nothing else happens
+				// Skipped when "NOads" is 1; the flag is set even though nothing else happens
 				// here.
-				if ( PlayerPrefs.GetInt("iNOadds", 0)!=1 && !initiated) 
+				if ( PlayerPrefs.GetInt("NOads", 0)!=1 && !initiated) 
 				{
 					initiated = true;
 

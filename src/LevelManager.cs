@@ -258,8 +258,8 @@ public class LevelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stops the points, keeps the better score under the leaderboard name, reports the score and
-	/// raises GameOver.
+	/// Stops the points, keeps the better score under the leaderboard name, raises GameOver and
+	/// reports the score.
 	/// </summary>
 	private void EndGame()
 	{
@@ -270,11 +270,11 @@ public class LevelManager : MonoBehaviour
 			PlayerPrefs.SetInt(leaderboard, Points);
 		}
 		Logger.Log("Game over with " + Points + " points on " + leaderboard);
-		PluginManager.ReportScore(Points, leaderboard);
 		if (GameOver != null)
 		{
 			GameOver();
 		}
+		PluginManager.ReportScore(Points, leaderboard);
 	}
 
 	private void OnCountDownChange(int value)

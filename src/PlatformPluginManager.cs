@@ -101,22 +101,22 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 	public event AdAction UpdatePopupFinnishedEvent;
 
 	/// <summary>
-	/// Propeller's failure; no manager's provider raises it.
+	/// Propeller's failure (OnPropellerFail).
 	/// </summary>
 	public event AdAction PropellerFailEvent;
 
 	/// <summary>
-	/// Propeller's GUI closed; no manager's provider raises it.
+	/// Propeller's GUI closed (OnPropellerEndGUI).
 	/// </summary>
 	public event AdAction PropellerEndGUIEvent;
 
 	/// <summary>
-	/// Propeller's match start; no manager's provider raises it.
+	/// Propeller's match start (OnPropellerStartMatch).
 	/// </summary>
 	public event AdAction PropellerStartMatchEvent;
 
 	/// <summary>
-	/// Propeller's challenge count; no manager's provider raises it.
+	/// Propeller's challenge count (OnPropellerUpdateChallengeCount).
 	/// </summary>
 	public event AdActionInt PropellerUpdateChallengeCountEvent;
 
@@ -1249,6 +1249,50 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 		if (UpdatePopupFinnishedEvent != null)
 		{
 			UpdatePopupFinnishedEvent();
+		}
+	}
+
+	/// <summary>
+	/// Raises PropellerFailEvent.
+	/// </summary>
+	protected void OnPropellerFail()
+	{
+		if (PropellerFailEvent != null)
+		{
+			PropellerFailEvent();
+		}
+	}
+
+	/// <summary>
+	/// Raises PropellerEndGUIEvent.
+	/// </summary>
+	protected void OnPropellerEndGUI()
+	{
+		if (PropellerEndGUIEvent != null)
+		{
+			PropellerEndGUIEvent();
+		}
+	}
+
+	/// <summary>
+	/// Raises PropellerStartMatchEvent.
+	/// </summary>
+	protected void OnPropellerStartMatch()
+	{
+		if (PropellerStartMatchEvent != null)
+		{
+			PropellerStartMatchEvent();
+		}
+	}
+
+	/// <summary>
+	/// Raises PropellerUpdateChallengeCountEvent with the count.
+	/// </summary>
+	protected void OnPropellerUpdateChallengeCount(int count)
+	{
+		if (PropellerUpdateChallengeCountEvent != null)
+		{
+			PropellerUpdateChallengeCountEvent(count);
 		}
 	}
 

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// The scene's plugin manager object and the static face the game calls. On Awake it creates the
@@ -158,6 +160,7 @@ public class PluginManager : MonoBehaviour
 
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
+		DropDestroyedListeners();
 
 		platform = CreatePlatformManager();
 		if (platform == null)
@@ -167,6 +170,57 @@ public class PluginManager : MonoBehaviour
 
 		ForwardEvents(platform);
 		platform.Initialize();
+	}
+
+	/// <summary>
+	/// A manager that takes over from a destroyed one drops the listeners destroyed with it, so the
+	/// events never call back into objects of a world that is gone.
+	/// </summary>
+	private static void DropDestroyedListeners()
+	{
+		pluginManagerIsReady = Live(pluginManagerIsReady);
+		InitInappsSuccessfullEvent = Live(InitInappsSuccessfullEvent);
+		PurchaseInappSucesfullEvent = Live(PurchaseInappSucesfullEvent);
+		PurchaseInappFailEvent = Live(PurchaseInappFailEvent);
+		RestoreInappsSuccessfullEvent = Live(RestoreInappsSuccessfullEvent);
+		RestoreInappsFailEvent = Live(RestoreInappsFailEvent);
+		BackFromBackgroundEvent = Live(BackFromBackgroundEvent);
+		PopupButtonClickEvent = Live(PopupButtonClickEvent);
+		PopupCancelledEvent = Live(PopupCancelledEvent);
+		PromptWithOneFieldFinishedEvent = Live(PromptWithOneFieldFinishedEvent);
+		PromptWithTwoFieldFinishedEvent = Live(PromptWithTwoFieldFinishedEvent);
+		PromptCancelledEvent = Live(PromptCancelledEvent);
+		UpdatePopupFinnishedEvent = Live(UpdatePopupFinnishedEvent);
+		EnableAllTouchesEvent = Live(EnableAllTouchesEvent);
+		DisableAllTouchesEvent = Live(DisableAllTouchesEvent);
+		GetWorldRankSucesfullEvent = Live(GetWorldRankSucesfullEvent);
+		GetWorldRankFailEvent = Live(GetWorldRankFailEvent);
+		PropellerFailEvent = Live(PropellerFailEvent);
+		PropellerEndGUIEvent = Live(PropellerEndGUIEvent);
+		PropellerStartMatchEvent = Live(PropellerStartMatchEvent);
+		PropellerUpdateChallengeCountEvent = Live(PropellerUpdateChallengeCountEvent);
+	}
+
+	/// <summary>
+	/// The handlers whose object is not a destroyed scene object.
+	/// </summary>
+	private static T Live<T>(T handlers) where T : class
+	{
+		Delegate live = null;
+		Delegate all = handlers as Delegate;
+		if (all != null)
+		{
+			foreach (Delegate handler in all.GetInvocationList())
+			{
+				Object target = handler.Target as Object;
+				if (ReferenceEquals(target, null) || target != null)
+				{
+					live = Delegate.Combine(live, handler);
+				}
+			}
+		}
+
+		return live as T;
 	}
 
 	/// <summary>

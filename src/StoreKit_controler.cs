@@ -22,9 +22,7 @@ public class StoreKit_controler : MonoBehaviour
 			if (instance == null) {
 				instance = FindObjectOfType(typeof(StoreKit_controler)) as StoreKit_controler;
 				if (instance == null) {
-					// The created holder is named "GC_controler" even though it carries this
-					// component.
-					GameObject go = new GameObject("GC_controler", typeof (StoreKit_controler));
+					GameObject go = new GameObject("StoreKit_controler", typeof (StoreKit_controler));
 					instance = go.GetComponent<StoreKit_controler> ();
 					instance.Init();
 					DontDestroyOnLoad(instance.gameObject);

@@ -1,0 +1,236 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 4: every Android provider reached from the PluginManagerTest scene through PluginManager and
+/// AndroidPluginManager, over the SDK stand-ins; remote sequences name the providers under test.
+/// </summary>
+public class AndroidProvidersTests : IDisposable
+{
+	private readonly TextWriter original = Console.Out;
+	private readonly StringWriter log = new StringWriter();
+
+	public AndroidProvidersTests()
+	{
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(original);
+	}
+
+	private static string RepoRoot([CallerFilePath] string path = "")
+	{
+		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
+	}
+
+	/// <summary>
+	/// The Android scene with the shipped parameters, then a remote configuration of these entries
+	/// when given.
+	/// </summary>
+	private static void Start(string remoteEntries)
+	{
+		PlayerLoop.Reset();
+		SdkNetwork.Restore();
+		GoogleIAB.ResetGrantsForTest();
+		PlayGameServices.ResetForTest();
+		Application.platform = RuntimePlatform.Android;
+		PlayerPrefs.filePath = null;
+		PlayerPrefs.DeleteAll();
+		Directory.SetCurrentDirectory(RepoRoot());
+		PluginManagerTestScene.Build();
+		PlayerLoop.Run(0.5f);
+		if (remoteEntries != null)
+		{
+			string file = Path.Combine(Path.GetTempPath(), "android-providers-remote.xml");
+			File.WriteAllText(file, "<plist version=\"1.0\"><dict>" + remoteEntries + "</dict></plist>");
+			PluginManager.RefreshConfig(file);
+			PlayerLoop.Run(0.2f);
+		}
+	}
+
+	private static string Entry(string key, string value)
+	{
+		return "<key>" + key + "</key><string>" + value + "</string>";
+	}
+
+	private static void Click(float x, float y)
+	{
+		GUI.HostClick(x, y);
+		PlayerLoop.Frame();
+	}
+
+	private static void Send(string target, string method, string argument)
+	{
+		GameObject.Find(target).SendMessage(method, argument);
+		PlayerLoop.Run(0.1f);
+	}
+
+	private int Count(string text)
+	{
+		return Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
+	}
+
+	[Fact]
+	public void EveryNetworkShowsItsAdThenEndsAndTheNextIsAllowed()
+	{
+		Start(Entry("AD_SEQUENCE", "CB;PH;RM;rm;MM;MP;AB;AL"));
+		foreach (string name in new string[] { "CB", "PH", "RM", "rm", "MM", "MP", "AB", "AL" })
+		{
+			PluginManager.ShowAdIfPossible();
+			Assert.Contains("Ad " + name + " is shown", log.ToString());
+			PlayerLoop.Run(6f);
+		}
+
+		PluginManager.ShowAdIfPossible();
+		Assert.Equal(2, Count("Ad CB is shown"));
+		Assert.Equal(0, Count("DO NOT HAS CACHED INTERESTITIAL"));
+		Assert.Equal(1, Count("[RevMob] ShowPopup()"));
+		Assert.Equal(0, Count("is not shown"));
+	}
+
+	[Fact]
+	public void FastRevMobTakesTheTouchesUntilItsCross_ATapOnItOpensTheLinkAndIsNoRealReturn()
+	{
+		Start(Entry("AD_SEQUENCE", "FRM"));
+		bool touches = true;
+		int backs = 0;
+		PluginManager.DisableAllTouchesEvent += () => touches = false;
+		PluginManager.EnableAllTouchesEvent += () => touches = true;
+		PluginManager.BackFromBackgroundEvent += () => backs++;
+		Click(128, 36);
+
+		Click(640, 36);
+		Assert.False(touches);
+		Click(1142, 82);
+		Assert.True(touches);
+		Assert.Equal(0, Count("[RevMob] OpenAdLink()"));
+
+		Click(640, 36);
+		Assert.Equal(2, Count("Ad FRM is shown"));
+		Click(640, 36);
+		Assert.True(touches);
+		Assert.Equal(1, Count("[RevMob] OpenAdLink()"));
+		PlayerLoop.Pause(true);
+		PlayerLoop.Pause(false);
+		Assert.Equal(0, backs);
+		PlayerLoop.Pause(true);
+		PlayerLoop.Pause(false);
+		Assert.Equal(1, backs);
+	}
+
+	[Fact]
+	public void BannersOfEachNetworkShowAndHide()
+	{
+		Start(Entry("BANNER_SEQUENCE", "AdMob;MP;MM;AL;RM"));
+		foreach (string shown in new string[] { "[AdMob] createBanner", "[MoPub] createBanner", "[MdotM] createBanner", "[AppLovin] ShowAd(", "[RevMob] banner Show()" })
+		{
+			PluginManager.ShowBanner(BannerPosition.bottom_center);
+			PlayerLoop.Run(0.5f);
+			Assert.Contains(shown, log.ToString());
+			PluginManager.HideBanner();
+		}
+
+		Assert.Contains("[AppLovin] HideAd()", log.ToString());
+		Assert.Contains("[RevMob] banner Release()", log.ToString());
+	}
+
+	[Fact]
+	public void AFailingBannerNetworkHandsOverToTheNext()
+	{
+		Start(Entry("BANNER_SEQUENCE", "MM;RM"));
+		SdkNetwork.Fail("MdotM");
+		PluginManager.ShowBanner(BannerPosition.bottom_center);
+		PlayerLoop.Run(0.5f);
+		Assert.Contains("MdotM LISTENER : AdDidFail", log.ToString());
+		Assert.Contains("[RevMob] CreateBanner(124, 270, 320x50)", log.ToString());
+		Assert.True(((AndroidRevmobProvider)UnityEngine.Object.FindObjectOfType(typeof(AndroidRevmobProvider))).IsBannerShowed);
+	}
+
+	[Fact]
+	public void MoreGamesOfEachNetwork()
+	{
+		Start(Entry("MORE_GAMES_SEQUENCE", "CB;RM;EB;PH;AL"));
+		foreach (string shown in new string[] { "[Chartboost] showMoreApps()", "[RevMob] OpenAdLink()", "Application.OpenURL: http://android.gamesandapps.com/local-everbadge-id?source=game", "[PlayHaven] Request(moregames)", "[AppLovin] ShowInterstitial()" })
+		{
+			PluginManager.ShowMoreGames();
+			Assert.Contains(shown, log.ToString());
+			PlayerLoop.Run(6f);
+		}
+
+		PluginManager.ShowMoreGames();
+		Assert.Equal(2, Count("[Chartboost] showMoreApps()"));
+	}
+
+	[Theory]
+	[InlineData("Get it now!", true)]
+	[InlineData("No, thanks", false)]
+	public void LinkPopupAdOpensItsUrlOnGetItNowAndEndsOnEitherButton(string button, bool opened)
+	{
+		Start(Entry("AD_SEQUENCE", "LinkPopup") + Entry("LINK_POPUP_TITLE", "T") + Entry("LINK_POPUP_TEXT", "M") + Entry("LINK_POPUP_URL", "http://localhost/link-test"));
+		PluginManager.ShowAdIfPossible();
+		Assert.Contains("[Etcetera] showAlert(\"T\", \"M\", [No, thanks], [Get it now!])", log.ToString());
+
+		Send("EtceteraAndroidManager", "alertButtonClicked", button);
+		Assert.Equal(opened, log.ToString().Contains("Application.OpenURL: http://localhost/link-test"));
+		PluginManager.ShowAdIfPossible();
+		Assert.Equal(2, Count("Ad LinkPopup is shown"));
+	}
+
+	[Fact]
+	public void TapjoyConnectsAndFlurrysSessionFollowsPauseAndResume()
+	{
+		Start(null);
+		Assert.Contains("[Tapjoy] RequestTapjoyConnect(local-tapjoy-app-id, local-tapjoy-secret)", log.ToString());
+		Assert.True(TapjoyPlugin.isConnected);
+		Assert.Equal(1, Count("[Flurry] onStartSession(local-flurry-id)"));
+
+		PlayerLoop.Pause(true);
+		Assert.Equal(1, Count("[Flurry] onEndSession()"));
+		PlayerLoop.Pause(false);
+		Assert.Equal(2, Count("[Flurry] onStartSession(local-flurry-id)"));
+	}
+
+	[Fact]
+	public void UpdatePopupShowsOnceAndUpdateNowOpensThePlayStore()
+	{
+		string update = Entry("ACTUAL_VERSION_ON_APPSTORE", "1.1") + Entry("UPDATE_STRING", "new") + Entry("UPDATE_POPUP_ON", "TRUE");
+		Start(update);
+		Assert.Equal(1, Count("What's new in 1.1"));
+		Send("EtceteraAndroidManager", "alertButtonClicked", "Update Now");
+		Assert.Contains("Application.OpenURL: market://details?id=com.example.game", log.ToString());
+
+		PluginManager.RefreshConfig();
+		PlayerLoop.Run(0.2f);
+		Assert.Equal(1, Count("What's new in 1.1"));
+	}
+
+	[Fact]
+	public void PlayGamesAndGoogleBillingAnswerTheirCalls()
+	{
+		Start(null);
+		PluginManager.ReportAchievement("achievement_first", 50f);
+		Assert.Equal(0, Count("[PlayGames] unlockAchievement"));
+		PluginManager.ReportAchievement("achievement_first", 100f);
+		Assert.Equal(1, Count("[PlayGames] unlockAchievement"));
+		PluginManager.ShowLeaderboard("leaderboardID_Normal", LeaderboardTimeScope.week);
+		Assert.Contains("[PlayGames] showLeaderboard(local-leaderboard-normal, GPGLeaderboardTimeScope_Week)", log.ToString());
+
+		string symbol;
+		Assert.NotEqual("0", PluginManager.GetInappPrice("inapp_FunMode", true, out symbol));
+		PluginManager.BuyInapp("inapp_FunMode");
+		PlayerLoop.Run(0.5f);
+		Assert.False(PluginManager.IsInappBought("inapp_FunMode"));
+
+		GoogleIAB.GrantForTest("com.example.game.funmode");
+		PluginManager.RestoreInapps();
+		PlayerLoop.Run(0.5f);
+		Assert.True(PluginManager.IsInappBought("inapp_FunMode"));
+		Assert.False(PluginManager.IsInappBought("inapp_KidsMode"));
+	}
+}
