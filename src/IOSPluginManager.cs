@@ -690,6 +690,10 @@ public class IOSPluginManager : PlatformPluginManager
         GameObject propellerObject = new GameObject("PropellerSDKProvider", typeof(PropellerSDKProvider));
         propeller = propellerObject.GetComponent<PropellerSDKProvider>();
         propeller.Initialize(transform);
+        propeller.FailEvent += OnPropellerFail;
+        propeller.EndGUIEvent += OnPropellerEndGUI;
+        propeller.StartMatchEvent += OnPropellerStartMatch;
+        propeller.UpdateChallengeCountEvent += OnPropellerUpdateChallengeCount;
         #region ADSPROVIDERS
         adsProviders = new Dictionary<string, IAdsProvider>();
         // Chartboost needs both the app id and the signature. If either is empty, no "CB" entry

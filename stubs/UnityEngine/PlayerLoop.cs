@@ -78,6 +78,7 @@ namespace UnityEngine
 			SystemInfo.deviceUniqueIdentifier = SystemInfo.DefaultDeviceId;
 			GUI.ResetState();
 			Physics.ResetState();
+			Resources.projectRoot = null;
 		}
 
 		/// <summary>

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Fetches a URL in the background: file:// URLs and plain paths are read from disk, http(s) only from
+	/// Fetches a URL in the background: file:// URLs and plain paths (relative to the project root) are read from disk, http(s) only from
 	/// localhost/127.0.0.1 (there is no network). A coroutine can wait for it with yield return; the loop then
 	/// resumes the coroutine once the fetch has ended.
 	/// </summary>
@@ -95,7 +95,7 @@ namespace UnityEngine
 					return await response.Content.ReadAsByteArrayAsync();
 				}
 			}
-			string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath : url;
+			string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath : Path.Combine(Resources.projectRoot, url);
 			if (!File.Exists(path))
 			{
 				throw new FileNotFoundException("Couldn't open file " + path);

@@ -59,7 +59,7 @@ public class IOSTests
 			Directory.CreateDirectory(Path.Combine(directory, "Assets", "PluginManager"));
 			File.WriteAllText(Path.Combine(directory, "Assets", "PluginManager", "iosRemoteConfig.xml"), "<plist version=\"1.0\"><dict>" + remoteConfig + "</dict></plist>");
 		}
-		Directory.SetCurrentDirectory(directory);
+		Resources.projectRoot = directory;
 		PluginManagerTestScene.Build();
 		PlayerLoop.Run(0.5f);
 	}
