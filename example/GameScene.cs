@@ -333,6 +333,7 @@ public static class GameScene
 		load.modeName = "BackButtonInGame";
 		load.levelName = MenuLevel;
 		SceneKit.Caption(back.transform, "MENU");
+		ShopSceneParts.AddInGame(menu.transform);
 		return menu;
 	}
 

@@ -62,8 +62,9 @@ public static class Host
 	/// </summary>
 	public static bool Start(string scene, string platform)
 	{
+		// The program runs as a player: only the two device platforms, never the editor.
 		RuntimePlatform runtimePlatform;
-		if (!Enum.TryParse(platform, out runtimePlatform))
+		if (platform != "Android" && platform != "IPhonePlayer" || !Enum.TryParse(platform, out runtimePlatform))
 		{
 			Console.WriteLine("Unknown platform '" + platform + "'. Use Android or IPhonePlayer.");
 			return false;

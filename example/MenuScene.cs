@@ -26,6 +26,7 @@ public static class MenuScene
 		new GameObject("PluginManagerInappsInitialization").AddComponent<PluginManagerInappsInitialization>();
 		new GameObject("ShopManager").AddComponent<ShopManager>();
 		new GameObject("AudioManager").AddComponent<AudioManager>();
+		ShopSceneParts.Add();
 		float width = 10f * Screen.width / Screen.height;
 
 		BuildMainMenu(guiCamera, width);

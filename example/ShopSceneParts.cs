@@ -1,7 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
-using System.Xml.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -35,27 +31,23 @@ public static class ShopSceneParts
 	}
 
 	/// <summary>
-	/// The Etcetera prefab: its language arrays come from Resources "PluginManager/EtceteraLanguages" (a plist
-	/// of field name to strings); a language the file lacks takes the English array.
+	/// The Etcetera prefab with its language arrays: 0 the buy button, 1 the other button, 2 to 9 the title and
+	/// message for kids, baby, fun and deluxe. Only English is written; every other language takes it, as
+	/// Etcetera_controler does for a language it does not know.
 	/// </summary>
 	private static GameObject EtceteraPrefab()
 	{
+		string[] english =
+		{
+			"Buy", "Not now",
+			"Kids mode", "Do you want to buy the Kids mode?",
+			"Baby mode", "Do you want to buy the Baby mode?",
+			"Fun mode", "Do you want to buy the Fun mode?",
+			"Deluxe", "Do you want to buy the Deluxe version?",
+		};
 		GameObject prefab = new GameObject("Etcetera");
-		Etcetera_controler controller = prefab.AddComponent<Etcetera_controler>();
-		TextAsset file = (TextAsset)Resources.Load("PluginManager/EtceteraLanguages");
-		XElement[] items = XDocument.Parse(file.text).Root.Element("dict").Elements().ToArray();
-		Dictionary<string, string[]> languages = new Dictionary<string, string[]>();
-		for (int i = 0; i + 1 < items.Length; i += 2)
-		{
-			languages[items[i].Value] = items[i + 1].Elements("string").Select(s => s.Value).ToArray();
-		}
-		foreach (FieldInfo field in typeof(Etcetera_controler).GetFields())
-		{
-			if (field.FieldType == typeof(string[]))
-			{
-				field.SetValue(controller, languages.ContainsKey(field.Name) ? languages[field.Name] : languages["EN"]);
-			}
-		}
+		Etcetera_controler c = prefab.AddComponent<Etcetera_controler>();
+		c.EN = c.DE = c.ES = c.FR = c.IT = c.JA = c.KO = c.NL = c.PT = c.RU = c.SV = c.ZH = english;
 		return prefab;
 	}
 }
