@@ -9,7 +9,9 @@ using UnityEngine;
 /// that stops bullets, and the managers (the plugin manager too, which reports the scores). The GUI camera at
 /// (1000, 0, 0) shows the HUD and the buttons (see SceneKit: 72 pixels a unit, its centre at pixel (640, 360)):
 /// steer left at pixel (136, 612), steer right at (1144, 612), fire at (964, 612), pause at (1180, 50), the
-/// first-run help panel at the centre.
+/// first-run help panel at the centre. The pause menu: scores (640, 288), restart (446, 432), menu (640, 432).
+/// At game over: play again (532, 540), menu (748, 540). The play menu's modes: Normal (370, 360), Fun (550, 360),
+/// Kids (730, 360), Baby (910, 360).
 /// Objects are built inactive and woken in order at the end, so every Awake finds its parts.
 /// </summary>
 public static class GameScene
@@ -47,7 +49,9 @@ public static class GameScene
 
 		// The plugin manager that reports scores (the one a menu started stays; this one then goes).
 		Root("PluginManager", Vector3.zero, 0).AddComponent<PluginManager>();
-		Root("LevelManager", Vector3.zero, 0).AddComponent<LevelManager>();
+		// The play menu's mode buttons ask it whether their mode is bought.
+		Root("ShopManager", Vector3.zero, 0).AddComponent<ShopManager>();
+		LevelManager level = Root("LevelManager", Vector3.zero, 0).AddComponent<LevelManager>();
 		BuildSettings();
 		Root("Counter", Vector3.zero, 0).AddComponent<Counter>();
 		Root("MovingObjectManager", Vector3.zero, 0).AddComponent<MovingObjectManager>();
@@ -72,6 +76,10 @@ public static class GameScene
 		BuildHud(hud);
 		BuildHelp(hud);
 		GameObject pauseMenu = BuildPause(gui, hud);
+		GameObject playMenu = BuildPlayMenu(gui);
+		GameObject gameOverMenu = BuildGameOver(gui);
+		// No script of the level shows the game-over buttons; the scene does, as the Menu scene shows Loading.
+		level.GameOver += () => MenuManager.Instance.EnableMenuImmediate("GameOverMenu");
 
 		Root("SettingsLoader", Vector3.zero, 0).AddComponent<SettingsLoader>();
 
@@ -81,6 +89,8 @@ public static class GameScene
 			root.active = true;
 		}
 		SceneKit.Menu(pauseMenu, new Vector2(8f, 5f), Menu.OffscreenPlacement.Top, false, 5f);
+		SceneKit.Menu(playMenu, new Vector2(10f * Screen.width / Screen.height, 10f), Menu.OffscreenPlacement.Right, false, 5f);
+		SceneKit.Menu(gameOverMenu, new Vector2(6f, 6.5f), Menu.OffscreenPlacement.Bottom, false, 5f);
 	}
 
 	/// <summary>
@@ -333,7 +343,50 @@ public static class GameScene
 		load.modeName = "BackButtonInGame";
 		load.levelName = MenuLevel;
 		SceneKit.Caption(back.transform, "MENU");
+		DelayButton restart = SceneKit.Button<DelayButton>("RestartPauseButton", menu.transform, new Vector2(-2.7f, -1f), new Vector2(2.4f, 1.2f));
+		restart.gameObject.AddComponent<LoadLevel>().modeName = "RestartPauseButton";
+		SceneKit.Caption(restart.transform, "RESTART");
 		ShopSceneParts.AddInGame(menu.transform);
+		return menu;
+	}
+
+	/// <summary>
+	/// The play menu the restart buttons open (with time stopped): the modes, each restarting the level in that
+	/// mode as the Menu scene's mode buttons start it (made a Menu last).
+	/// </summary>
+	private static GameObject BuildPlayMenu(Camera gui)
+	{
+		float width = 10f * Screen.width / Screen.height;
+		GameObject menu = SceneKit.MenuRoot("PlayMenu", gui, 5f);
+		SceneKit.Sprite("PlayMenuBackground", menu.transform, Vector3.zero, new Vector2(width, 10f));
+		string[] modes = { "Normal", "Fun", "Kids", "Baby" };
+		for (int i = 0; i < modes.Length; i++)
+		{
+			DelayButton button = SceneKit.Button<DelayButton>(modes[i], menu.transform, new Vector2(-3.75f + 2.5f * i, 0f), new Vector2(2.2f, 1.2f));
+			LoadLevel load = button.gameObject.AddComponent<LoadLevel>();
+			load.levelName = MenuScene.GameLevel;
+			load.modeName = modes[i];
+			load.savePref = true;
+			SceneKit.Caption(button.transform, modes[i].ToUpper());
+		}
+		return menu;
+	}
+
+	/// <summary>
+	/// The buttons shown under the score at game over: play again (the play menu) and back to the menu level
+	/// (made a Menu last).
+	/// </summary>
+	private static GameObject BuildGameOver(Camera gui)
+	{
+		GameObject menu = SceneKit.MenuRoot("GameOverMenu", gui, 5f);
+		DelayButton again = SceneKit.Button<DelayButton>("PlayAgain", menu.transform, new Vector2(-1.5f, -2.5f), new Vector2(2.4f, 1.2f));
+		again.gameObject.AddComponent<LoadLevel>().modeName = "PlayAgain";
+		SceneKit.Caption(again.transform, "PLAY AGAIN");
+		DelayButton back = SceneKit.Button<DelayButton>("BackButtonInGameOVER", menu.transform, new Vector2(1.5f, -2.5f), new Vector2(2.4f, 1.2f));
+		LoadLevel load = back.gameObject.AddComponent<LoadLevel>();
+		load.modeName = "BackButtonInGameOVER";
+		load.levelName = MenuLevel;
+		SceneKit.Caption(back.transform, "MENU");
 		return menu;
 	}
 

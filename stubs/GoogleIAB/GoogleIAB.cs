@@ -88,17 +88,13 @@ public static class GoogleIAB
 		SdkStandIn.Log(Sdk, "purchaseProduct(" + sku + ")");
 		PlayerLoop.After(SdkStandIn.Soon, () =>
 		{
-			if (SdkNetwork.IsDown(Sdk))
-			{
-				GoogleIABManager.Instance.purchaseFailed("network down");
-			}
-			else if (granted.Contains(sku))
+			if (granted.Contains(sku) && !SdkNetwork.IsDown(Sdk))
 			{
 				GoogleIABManager.RaisePurchaseSucceeded(new GooglePurchase { productId = sku });
 			}
 			else
 			{
-				GoogleIABManager.Instance.purchaseFailed("purchase of " + sku + " not paid: user cancelled");
+				GoogleIABManager.Instance.purchaseFailed(sku);
 			}
 		});
 	}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Raises the billing events. Its native callbacks by name (on the object "GoogleIABManager") are
-/// only the failures, purchaseFailed(message) and queryInventoryFailed(message): nothing but a test's
+/// only the failures, purchaseFailed(sku) and queryInventoryFailed(message): nothing but a test's
 /// GoogleIAB.GrantForTest makes a purchase succeed.
 /// </summary>
 public class GoogleIABManager : SdkManager<GoogleIABManager>
@@ -15,7 +15,7 @@ public class GoogleIABManager : SdkManager<GoogleIABManager>
 	public static event Action<GooglePurchase> purchaseSucceededEvent;
 
 	/// <summary>
-	/// A purchase failed; the argument is the error message.
+	/// A purchase failed; the argument is the product's id, as the billing provider reads it.
 	/// </summary>
 	public static event Action<string> purchaseFailedEvent;
 
@@ -30,14 +30,14 @@ public class GoogleIABManager : SdkManager<GoogleIABManager>
 	public static event Action<string> queryInventoryFailedEvent;
 
 	/// <summary>
-	/// Native callback: a purchase failed with this message.
+	/// Native callback: the purchase of this product failed (not paid, or no network).
 	/// </summary>
-	public void purchaseFailed(string message)
+	public void purchaseFailed(string sku)
 	{
-		SdkStandIn.Log("GoogleIAB", "purchaseFailed(" + message + ")");
+		SdkStandIn.Log("GoogleIAB", "purchaseFailed(" + sku + ")");
 		if (purchaseFailedEvent != null)
 		{
-			purchaseFailedEvent(message);
+			purchaseFailedEvent(sku);
 		}
 	}
 

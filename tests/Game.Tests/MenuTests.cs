@@ -226,6 +226,43 @@ public class MenuTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
+	[Fact]
+	public void RestartPauseButtonAndPlayAgainOpenPlayMenuWithTimeStopped()
+	{
+		Start("Game");
+		PlayerLoop.Run(4f);
+		Tap(1180, 50);
+		Tap(446, 432);
+		PlayerLoop.Run(0.3f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(new Vector3(1000f, 0f, 5f), At("PlayMenu"));
+		Assert.Equal(7.5f, At("PauseMenu").y, 2);
+		Tap(370, 360);
+		PlayerLoop.Run(4f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1000f + 160f / 9f, At("PlayMenu").x, 2);
+
+		LevelManager.Instance.DecreaseLife(3);
+		Tap(532, 540);
+		PlayerLoop.Run(6f);
+		Assert.Equal(0f, Time.timeScale);
+		// Still this level's menu: the game-over countdown waits in game time, so it does not reload the level.
+		Assert.Equal(new Vector3(1000f, 0f, 5f), At("PlayMenu"));
+	}
+
+	[Fact]
+	public void GameOverShowsItsButtonsAndBackButtonInGameOVERLoadsTheMenu()
+	{
+		Start("Game");
+		PlayerLoop.Run(4f);
+		Assert.Equal(-8.25f, At("GameOverMenu").y, 2);
+		LevelManager.Instance.DecreaseLife(3);
+		Assert.Equal(new Vector3(1000f, 0f, 5f), At("GameOverMenu"));
+		Tap(748, 540);
+		PlayerLoop.Run(0.3f);
+		Assert.Equal(1, Application.loadedLevel);
+	}
+
 	/// <summary>
 	/// 1280x720 is long (SetSizeOnDevice narrows the popup to 0.75); 1024x768 is taller (kept at 1).
 	/// </summary>
