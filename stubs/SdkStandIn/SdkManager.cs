@@ -1,4 +1,5 @@
 // Stand-in support shared by the SDK stand-ins: the base of an SDK's manager, the object its native side calls back.
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -35,5 +36,33 @@ public abstract class SdkManager<T> : MonoBehaviour where T : SdkManager<T>
 	protected virtual void Awake()
 	{
 		gameObject.name = typeof(T).Name;
+	}
+}
+
+/// <summary>
+/// The SDK stand-ins' static events as a whole.
+/// </summary>
+public static class SdkManagers
+{
+	/// <summary>
+	/// Drops every listener of the SDK stand-ins' static events, as a fresh start of the app has none:
+	/// a test calls it so that providers of an earlier test's destroyed scene hear nothing more.
+	/// </summary>
+	public static void DropListenersForTest()
+	{
+		foreach (System.Type type in typeof(SdkManagers).Assembly.GetTypes())
+		{
+			if (type.Namespace == "UnityEngine" || type.ContainsGenericParameters)
+			{
+				continue;
+			}
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (typeof(System.Delegate).IsAssignableFrom(field.FieldType) && !field.IsInitOnly && !field.IsLiteral)
+				{
+					field.SetValue(null, null);
+				}
+			}
+		}
 	}
 }

@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Runtime.CompilerServices;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -9,71 +5,21 @@ using Xunit;
 /// Issue 4: every Android provider reached from the PluginManagerTest scene through PluginManager and
 /// AndroidPluginManager, over the SDK stand-ins; remote sequences name the providers under test.
 /// </summary>
-public class AndroidProvidersTests : IDisposable
+public class AndroidProvidersTests : TestWorld
 {
-	private readonly TextWriter original = Console.Out;
-	private readonly StringWriter log = new StringWriter();
-
-	public AndroidProvidersTests()
-	{
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(original);
-	}
-
-	private static string RepoRoot([CallerFilePath] string path = "")
-	{
-		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
-	}
-
 	/// <summary>
 	/// The Android scene with the shipped parameters, then a remote configuration of these entries
 	/// when given.
 	/// </summary>
 	private static void Start(string remoteEntries)
 	{
-		PlayerLoop.Reset();
-		SdkNetwork.Restore();
-		GoogleIAB.ResetGrantsForTest();
-		PlayGameServices.ResetForTest();
-		Application.platform = RuntimePlatform.Android;
-		PlayerPrefs.filePath = null;
-		PlayerPrefs.DeleteAll();
-		Directory.SetCurrentDirectory(RepoRoot());
+		ResetWorld(RuntimePlatform.Android);
 		PluginManagerTestScene.Build();
 		PlayerLoop.Run(0.5f);
 		if (remoteEntries != null)
 		{
-			string file = Path.Combine(Path.GetTempPath(), "android-providers-remote.xml");
-			File.WriteAllText(file, "<plist version=\"1.0\"><dict>" + remoteEntries + "</dict></plist>");
-			PluginManager.RefreshConfig(file);
-			PlayerLoop.Run(0.2f);
+			Remote(remoteEntries);
 		}
-	}
-
-	private static string Entry(string key, string value)
-	{
-		return "<key>" + key + "</key><string>" + value + "</string>";
-	}
-
-	private static void Click(float x, float y)
-	{
-		GUI.HostClick(x, y);
-		PlayerLoop.Frame();
-	}
-
-	private static void Send(string target, string method, string argument)
-	{
-		GameObject.Find(target).SendMessage(method, argument);
-		PlayerLoop.Run(0.1f);
-	}
-
-	private int Count(string text)
-	{
-		return Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
 	}
 
 	[Fact]

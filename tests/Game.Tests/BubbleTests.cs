@@ -79,11 +79,11 @@ public class BubbleTests
 		Assert.False(bubble.IsFollow);
 		Assert.True(bubble.Direction.x > 0.99f);
 
-		using (IOSTests.Log log = new IOSTests.Log())
+		using (ConsoleLog log = new ConsoleLog())
 		{
 			Host.Execute("tap " + Pixel(bubble));
 			PlayerLoop.Run(1f);
-			Assert.Contains("Application.OpenURL: http://localhost/chartboost/inplay/", log.Text);
+			Assert.Contains("Application.OpenURL: http://localhost/chartboost/inplay/", log.ToString());
 		}
 		Assert.True(bubble == null);
 	}

@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Runtime.CompilerServices;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -10,52 +6,21 @@ using Xunit;
 /// house ads from ValvitixAdsProvider, OnGUI popups and prompts), driven through PluginManager with the
 /// platform set to the editor by each test.
 /// </summary>
-public class EditorPluginManagerTests : IDisposable
+public class EditorPluginManagerTests : TestWorld
 {
-	private readonly TextWriter original = Console.Out;
-	private readonly StringWriter log = new StringWriter();
-
-	public EditorPluginManagerTests()
-	{
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(original);
-	}
-
-	private static string RepoRoot([CallerFilePath] string path = "")
-	{
-		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
-	}
-
 	/// <summary>
 	/// The PluginManager object in the editor, reading the shipped settings and remote configuration,
 	/// or a remote configuration of these plist entries.
 	/// </summary>
 	private static void Start(string remoteEntries)
 	{
-		PlayerLoop.Reset();
-		Application.platform = RuntimePlatform.OSXEditor;
-		PlayerPrefs.filePath = null;
-		PlayerPrefs.DeleteAll();
-		Directory.SetCurrentDirectory(RepoRoot());
+		ResetWorld(RuntimePlatform.OSXEditor);
 		new GameObject("PluginManager", typeof(PluginManager));
 		PlayerLoop.Run(0.2f);
 		if (remoteEntries != null)
 		{
-			string file = Path.Combine(Path.GetTempPath(), "editor-tests-remote.xml");
-			File.WriteAllText(file, "<plist version=\"1.0\"><dict>" + remoteEntries + "</dict></plist>");
-			PluginManager.RefreshConfig(file);
-			PlayerLoop.Run(0.2f);
+			Remote(remoteEntries);
 		}
-	}
-
-	private static void Click(float x, float y)
-	{
-		GUI.HostClick(x, y);
-		PlayerLoop.Frame();
 	}
 
 	private static void Type(float x, float y, string text)
@@ -63,11 +28,6 @@ public class EditorPluginManagerTests : IDisposable
 		Click(x, y);
 		GUI.HostType(text);
 		PlayerLoop.Frame();
-	}
-
-	private int Count(string text)
-	{
-		return Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
 	}
 
 	[Fact]

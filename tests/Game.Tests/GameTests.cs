@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,16 +7,14 @@ using Xunit;
 /// The car game (issue 7) through the Game scene as the example builds it: the loop runs the level, taps go in
 /// as the host gives them (steer left 136 612, right 1144 612, fire 964 612, help 640 360).
 /// </summary>
-public class GameTests
+public class GameTests : TestWorld
 {
 	/// <summary>
 	/// Loads the Game level in a mode (PlayerPrefs "ModePlayed": 1 Normal, 2 Fun, 3 Baby, 4 Kids).
 	/// </summary>
 	private static void Start(int mode = 1, Action prefs = null)
 	{
-		PlayerLoop.Reset();
-		PlayerPrefs.filePath = null;
-		PlayerPrefs.DeleteAll();
+		ResetWorld(RuntimePlatform.Android);
 		PlayerPrefs.SetInt("ModePlayed", mode);
 		if (prefs != null)
 		{
@@ -27,22 +24,6 @@ public class GameTests
 		PlayerLoop.RegisterScene("Game", GameScene.Build);
 		Application.LoadLevel("Game");
 		PlayerLoop.Run(0.5f);
-	}
-
-	private static string Logged(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
 	}
 
 	private static string Text(string name)

@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -8,65 +6,24 @@ using Xunit;
 /// Issue 5: the iOS plugin manager in the PluginManagerTest scene, over the native stand-in (plists in
 /// Assets/Plugins/iOS, OS 8.1) and the SDK stand-ins; native callbacks are sent as the host's `send`.
 /// </summary>
-public class IOSTests
+public class IOSTests : TestWorld
 {
 	/// <summary>
-	/// Console output (the engine's log) while it lives.
-	/// </summary>
-	public sealed class Log : IDisposable
-	{
-		private readonly TextWriter original = Console.Out;
-		private readonly StringWriter writer = new StringWriter();
-
-		public Log()
-		{
-			Console.SetOut(writer);
-		}
-
-		public string Text
-		{
-			get { return writer.ToString(); }
-		}
-
-		public void Dispose()
-		{
-			Console.SetOut(original);
-		}
-	}
-
-	private static string RepoRoot([CallerFilePath] string path = "")
-	{
-		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
-	}
-
-	/// <summary>
 	/// Builds the iOS PluginManagerTest scene and lets the manager read its remote configuration: the
-	/// shipped one, or remoteConfig's plist entries (the xmlUrl is relative to the current directory).
+	/// shipped one, or remoteConfig's plist entries (the xmlUrl is relative to Resources.projectRoot).
 	/// </summary>
 	public static void StartScene(string remoteConfig)
 	{
-		PlayerLoop.Reset();
-		SdkNetwork.Restore();
-		GameCenter.ResetForTest();
-		PropellerSDK.ResetForTest();
-		Application.platform = RuntimePlatform.IPhonePlayer;
-		PlayerPrefs.filePath = null;
-		PlayerPrefs.DeleteAll();
-		string directory = RepoRoot();
+		ResetWorld(RuntimePlatform.IPhonePlayer);
 		if (remoteConfig != null)
 		{
-			directory = Path.Combine(Path.GetTempPath(), "ios-tests");
+			string directory = Path.Combine(Path.GetTempPath(), "ios-tests");
 			Directory.CreateDirectory(Path.Combine(directory, "Assets", "PluginManager"));
 			File.WriteAllText(Path.Combine(directory, "Assets", "PluginManager", "iosRemoteConfig.xml"), "<plist version=\"1.0\"><dict>" + remoteConfig + "</dict></plist>");
+			Resources.projectRoot = directory;
 		}
-		Resources.projectRoot = directory;
 		PluginManagerTestScene.Build();
 		PlayerLoop.Run(0.5f);
-	}
-
-	private static string Entry(string key, string value)
-	{
-		return "<key>" + key + "</key><string>" + value + "</string>";
 	}
 
 	private static T Find<T>() where T : UnityEngine.Object
@@ -103,20 +60,20 @@ public class IOSTests
 	public void Ads_AFailingProviderGivesWayToTheNext_AndLocationAdsShowAtTheirLocation()
 	{
 		StartScene(Entry("AD_SEQUENCE", "CB;IA;RM") + Entry("AD_SEQUENCE_MAIN_MENU", "CB@MainMenu"));
-		using (Log log = new Log())
+		using (ConsoleLog log = new ConsoleLog())
 		{
 			SdkNetwork.Fail("Chartboost");
 			PluginManager.ShowAdIfPossible();
 			PlayerLoop.Run(0.5f);
 			Host.Execute("send iAdProvider FailToLoadInterestitial nofill");
 			PlayerLoop.Run(2f);
-			Assert.Contains("[RevMob] ShowFullscreen()", log.Text);
+			Assert.Contains("[RevMob] ShowFullscreen()", log.ToString());
 
 			SdkNetwork.Restore();
 			PluginManager.ShowAdWithVariant(AdVariant.main_menu);
 			PlayerLoop.Run(2f);
-			Assert.Contains("[Chartboost] showInterstitial(MainMenu)", log.Text);
-			Assert.Contains("End of ad", log.Text.Substring(log.Text.LastIndexOf("showInterstitial(MainMenu)")));
+			Assert.Contains("[Chartboost] showInterstitial(MainMenu)", log.ToString());
+			Assert.Contains("End of ad", log.ToString().Substring(log.ToString().LastIndexOf("showInterstitial(MainMenu)")));
 		}
 	}
 
@@ -126,21 +83,21 @@ public class IOSTests
 	public void FailedBanner_IsRetriedAfterTenSecondsOrAtOnceFromTheSaveSequence(string saveSequence, float notBefore, float by)
 	{
 		StartScene(Entry("BANNER_SEQUENCE", "AdMob;MP") + Entry("SAVE_BANNERS_SEQUENCE", saveSequence) + Entry("BANNER_SEQUENCE_TEST", "MM"));
-		using (Log log = new Log())
+		using (ConsoleLog log = new ConsoleLog())
 		{
 			PluginManager.ShowBanner(BannerPosition.bottom_center);
 			Host.Execute("send AdMobAdsProvider ShowBannerFail nofill");
 			if (notBefore > 0f)
 			{
 				PlayerLoop.Run(notBefore);
-				Assert.DoesNotContain("[MoPub] createBanner", log.Text);
+				Assert.DoesNotContain("[MoPub] createBanner", log.ToString());
 			}
 			PlayerLoop.Run(by - notBefore);
-			Assert.Contains(saveSequence == "" ? "[MoPub] createBanner" : "[MdotM] createBanner", log.Text);
+			Assert.Contains(saveSequence == "" ? "[MoPub] createBanner" : "[MdotM] createBanner", log.ToString());
 
 			PluginManager.HideBanner();
 			PluginManager.ShowBannerWithVariant("TEST", BannerPosition.up_center);
-			Assert.Contains("[MdotM] createBanner(normal_iphone, top_center)", log.Text);
+			Assert.Contains("[MdotM] createBanner(normal_iphone, top_center)", log.ToString());
 		}
 	}
 
@@ -225,7 +182,7 @@ public class IOSTests
 		AdActionDoubleString onTwoFields = (first, second) => answer = "prompt " + first + "+" + second;
 		PluginManager.PopupButtonClickEvent += onClick;
 		PluginManager.PromptWithTwoFieldFinishedEvent += onTwoFields;
-		using (Log log = new Log())
+		using (ConsoleLog log = new ConsoleLog())
 		{
 			PluginManager.ShowPopup("Title", "Message", new string[] { "Yo", "Not YO" });
 			Host.Execute("send EtceteraManager alertButtonClicked Not YO");
@@ -237,13 +194,13 @@ public class IOSTests
 			IOSEtceteraProvider etcetera = Find<IOSEtceteraProvider>();
 			etcetera.ShowUpdatePopup("1.1", "fixes");
 			Host.Execute("send EtceteraManager alertButtonClicked Update Now");
-			Assert.Contains("Application.OpenURL: https://itunes.apple.com/app/id100000001", log.Text);
+			Assert.Contains("Application.OpenURL: https://itunes.apple.com/app/id100000001", log.ToString());
 			Assert.Equal("prompt a+b", answer);
 			etcetera.ShowUpdatePopup("1.1", "fixes");
-			Assert.Equal(2, log.Text.Split("What's new in 1.1").Length);
+			Assert.Equal(2, log.ToString().Split("What's new in 1.1").Length);
 
 			Assert.True(PluginManager.ShowMailComposer("test@mail.example", "Subject", "Body", false));
-			Assert.Contains("showMailComposer(to test@mail.example", log.Text);
+			Assert.Contains("showMailComposer(to test@mail.example", log.ToString());
 		}
 		PluginManager.PopupButtonClickEvent -= onClick;
 		PluginManager.PromptWithTwoFieldFinishedEvent -= onTwoFields;
@@ -300,15 +257,15 @@ public class IOSTests
 	public void TestPlistButtons_PrintTheAppVersionAndEveryEntryOfTestplist()
 	{
 		StartScene(null);
-		using (Log log = new Log())
+		using (ConsoleLog log = new ConsoleLog())
 		{
 			Host.Execute("tap 550 30");
 			Host.Execute("tap 550 100");
 
-			Assert.Contains("App Verssion: 1.0", log.Text);
-			Assert.Contains("testString   :   Hello from testplist", log.Text);
-			Assert.Contains("testNumber   :   42", log.Text);
-			Assert.Contains("testBool   :   true", log.Text);
+			Assert.Contains("App Verssion: 1.0", log.ToString());
+			Assert.Contains("testString   :   Hello from testplist", log.ToString());
+			Assert.Contains("testNumber   :   42", log.ToString());
+			Assert.Contains("testBool   :   true", log.ToString());
 		}
 	}
 }

@@ -7,11 +7,11 @@ using Xunit;
 /// Buttons and menus (issue 8) through the Menu and Game scenes: taps go in as the host gives them (pixels from
 /// the top-left of the screen, 72 to a unit at 1280x720) and DragObserver hands them to the buttons.
 /// </summary>
-public class MenuTests
+public class MenuTests : TestWorld
 {
 	private static void Start(string level, int width = 1280, int height = 720, string prefsFile = null)
 	{
-		PlayerLoop.Reset();
+		ResetWorld(RuntimePlatform.Android);
 		PlayerPrefs.filePath = prefsFile;
 		Screen.width = width;
 		Screen.height = height;
@@ -39,25 +39,6 @@ public class MenuTests
 	private static int Frame(string name)
 	{
 		return Get<exSpriteAnimation>(name).frameIndex;
-	}
-
-	/// <summary>
-	/// Runs the action and returns what it logged.
-	/// </summary>
-	private static string Logged(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
 	}
 
 	[Fact]

@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Runtime.CompilerServices;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -9,67 +5,20 @@ using Xunit;
 /// Issue 3: the plugin manager on Android in the PluginManagerTest scene, driven through PluginManager
 /// as the game calls it; native callbacks are sent as the host's `send`.
 /// </summary>
-public class PluginManagerTests : IDisposable
+public class PluginManagerTests : TestWorld
 {
-	private readonly TextWriter original = Console.Out;
-	private readonly StringWriter log = new StringWriter();
-
-	public PluginManagerTests()
-	{
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(original);
-	}
-
-	private static string RepoRoot([CallerFilePath] string path = "")
-	{
-		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
-	}
-
 	/// <summary>
 	/// The Android scene with the shipped parameters; failing SDKs are down from the start.
 	/// </summary>
 	private static void Start(params string[] failingSdks)
 	{
-		PlayerLoop.Reset();
-		SdkNetwork.Restore();
-		PlayGameServices.ResetForTest();
-		Application.platform = RuntimePlatform.Android;
-		PlayerPrefs.filePath = null;
-		PlayerPrefs.DeleteAll();
+		ResetWorld(RuntimePlatform.Android);
 		foreach (string sdk in failingSdks)
 		{
 			SdkNetwork.Fail(sdk);
 		}
-		Resources.projectRoot = RepoRoot();
-		Directory.SetCurrentDirectory(RepoRoot());
 		PluginManagerTestScene.Build();
 		PlayerLoop.Run(0.5f);
-	}
-
-	/// <summary>
-	/// Reads a remote configuration of these plist entries instead of the shipped one.
-	/// </summary>
-	private static void Remote(string entries)
-	{
-		string file = Path.Combine(Path.GetTempPath(), "pm-tests-remote.xml");
-		File.WriteAllText(file, "<plist version=\"1.0\"><dict>" + entries + "</dict></plist>");
-		PluginManager.RefreshConfig(file);
-		PlayerLoop.Run(0.2f);
-	}
-
-	private static void Send(string target, string method, string argument)
-	{
-		GameObject.Find(target).SendMessage(method, argument);
-		PlayerLoop.Run(0.1f);
-	}
-
-	private int Count(string text)
-	{
-		return Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
 	}
 
 	[Fact]
@@ -151,9 +100,7 @@ public class PluginManagerTests : IDisposable
 
 		int before = log.ToString().Length;
 		PluginManager.HideBanner();
-		// The provider up at that moment hides its banner (MoPub, or a later one when leftover SDK
-		// listeners of earlier tests reported more failures).
-		Assert.Matches("destroyBanner\\(\\)|banner Hide\\(\\)", log.ToString().Substring(before));
+		Assert.Contains("[MoPub] destroyBanner()", log.ToString().Substring(before));
 	}
 
 	[Fact]

@@ -1,8 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -11,27 +8,10 @@ using Xunit;
 /// the Etcetera popups and StoreKit_controler, the leaderboards. Billing answers unpaid unless the test grants
 /// the product.
 /// </summary>
-public class ShopTests : IDisposable
+public class ShopTests : TestWorld
 {
-	private readonly TextWriter original = Console.Out;
-	private readonly StringWriter log = new StringWriter();
 	private readonly List<string> bought = new List<string>();
 	private int failed;
-
-	public ShopTests()
-	{
-		Console.SetOut(log);
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(original);
-	}
-
-	private static string RepoRoot([CallerFilePath] string path = "")
-	{
-		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", ".."));
-	}
 
 	/// <summary>
 	/// The Menu scene with the shipped parameters, once the plugin manager is ready and the store has answered;
@@ -39,17 +19,11 @@ public class ShopTests : IDisposable
 	/// </summary>
 	private void Start(params string[] grantedSkus)
 	{
-		PlayerLoop.Reset();
-		SdkNetwork.Restore();
-		GoogleIAB.ResetGrantsForTest();
-		Application.platform = RuntimePlatform.Android;
-		PlayerPrefs.filePath = null;
-		PlayerPrefs.DeleteAll();
+		ResetWorld(RuntimePlatform.Android);
 		foreach (string sku in grantedSkus)
 		{
 			GoogleIAB.GrantForTest(sku);
 		}
-		Directory.SetCurrentDirectory(RepoRoot());
 		PlayerLoop.RegisterScene("Game", GameScene.Build);
 		PlayerLoop.RegisterScene("Menu", MenuScene.Build);
 		Application.LoadLevel("Menu");
@@ -149,10 +123,7 @@ public class ShopTests : IDisposable
 	public void PrepopupAsksFirstAndItsBuyLabelBuysDeluxeThroughStoreKit()
 	{
 		Start();
-		string remote = Path.Combine(Path.GetTempPath(), "shop-tests-remote.xml");
-		File.WriteAllText(remote, "<plist version=\"1.0\"><dict><key>PREPOPUP_ON</key><string>true</string></dict></plist>");
-		PluginManager.RefreshConfig(remote);
-		PlayerLoop.Run(0.2f);
+		Remote(Entry("PREPOPUP_ON", "true"));
 		GoogleIAB.GrantForTest("com.example.game.deluxemode");
 
 		Etcetera_controler.Instance.DeluxePOPUP();
