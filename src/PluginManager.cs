@@ -160,7 +160,6 @@ public class PluginManager : MonoBehaviour
 
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
-		DropDestroyedListeners();
 
 		platform = CreatePlatformManager();
 		if (platform == null)
@@ -170,57 +169,6 @@ public class PluginManager : MonoBehaviour
 
 		ForwardEvents(platform);
 		platform.Initialize();
-	}
-
-	/// <summary>
-	/// A manager that takes over from a destroyed one drops the listeners destroyed with it, so the
-	/// events never call back into objects of a world that is gone.
-	/// </summary>
-	private static void DropDestroyedListeners()
-	{
-		pluginManagerIsReady = Live(pluginManagerIsReady);
-		InitInappsSuccessfullEvent = Live(InitInappsSuccessfullEvent);
-		PurchaseInappSucesfullEvent = Live(PurchaseInappSucesfullEvent);
-		PurchaseInappFailEvent = Live(PurchaseInappFailEvent);
-		RestoreInappsSuccessfullEvent = Live(RestoreInappsSuccessfullEvent);
-		RestoreInappsFailEvent = Live(RestoreInappsFailEvent);
-		BackFromBackgroundEvent = Live(BackFromBackgroundEvent);
-		PopupButtonClickEvent = Live(PopupButtonClickEvent);
-		PopupCancelledEvent = Live(PopupCancelledEvent);
-		PromptWithOneFieldFinishedEvent = Live(PromptWithOneFieldFinishedEvent);
-		PromptWithTwoFieldFinishedEvent = Live(PromptWithTwoFieldFinishedEvent);
-		PromptCancelledEvent = Live(PromptCancelledEvent);
-		UpdatePopupFinnishedEvent = Live(UpdatePopupFinnishedEvent);
-		EnableAllTouchesEvent = Live(EnableAllTouchesEvent);
-		DisableAllTouchesEvent = Live(DisableAllTouchesEvent);
-		GetWorldRankSucesfullEvent = Live(GetWorldRankSucesfullEvent);
-		GetWorldRankFailEvent = Live(GetWorldRankFailEvent);
-		PropellerFailEvent = Live(PropellerFailEvent);
-		PropellerEndGUIEvent = Live(PropellerEndGUIEvent);
-		PropellerStartMatchEvent = Live(PropellerStartMatchEvent);
-		PropellerUpdateChallengeCountEvent = Live(PropellerUpdateChallengeCountEvent);
-	}
-
-	/// <summary>
-	/// The handlers whose object is not a destroyed scene object.
-	/// </summary>
-	private static T Live<T>(T handlers) where T : class
-	{
-		Delegate live = null;
-		Delegate all = handlers as Delegate;
-		if (all != null)
-		{
-			foreach (Delegate handler in all.GetInvocationList())
-			{
-				Object target = handler.Target as Object;
-				if (ReferenceEquals(target, null) || target != null)
-				{
-					live = Delegate.Combine(live, handler);
-				}
-			}
-		}
-
-		return live as T;
 	}
 
 	/// <summary>
@@ -244,42 +192,31 @@ public class PluginManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This object is the running PluginManager (not one left from an earlier run in the process).
-	/// </summary>
-	private bool IsCurrent
-	{
-		get
-		{
-			return ReferenceEquals(Instance, this);
-		}
-	}
-
-	/// <summary>
 	/// Raises each static event when the manager raises its own.
 	/// </summary>
 	private void ForwardEvents(PlatformPluginManager manager)
 	{
-		manager.PluginManagerIsReadyEvent += () => { if (IsCurrent && pluginManagerIsReady != null) pluginManagerIsReady(); };
-		manager.InitInappsSuccessfullEvent += () => { if (IsCurrent && InitInappsSuccessfullEvent != null) InitInappsSuccessfullEvent(); };
-		manager.PurchaseSucesfullEvent += key => { if (IsCurrent && PurchaseInappSucesfullEvent != null) PurchaseInappSucesfullEvent(key); };
-		manager.PurchaseFailEvent += key => { if (IsCurrent && PurchaseInappFailEvent != null) PurchaseInappFailEvent(key); };
-		manager.RestoreInappsSuccessfullEvent += () => { if (IsCurrent && RestoreInappsSuccessfullEvent != null) RestoreInappsSuccessfullEvent(); };
-		manager.RestoreInappsFailEvent += () => { if (IsCurrent && RestoreInappsFailEvent != null) RestoreInappsFailEvent(); };
-		manager.BackFromBackgroundEvent += () => { if (IsCurrent && BackFromBackgroundEvent != null) BackFromBackgroundEvent(); };
-		manager.PopupButtonClickEvent += button => { if (IsCurrent && PopupButtonClickEvent != null) PopupButtonClickEvent(button); };
-		manager.PopupCancelledEvent += () => { if (IsCurrent && PopupCancelledEvent != null) PopupCancelledEvent(); };
-		manager.PromptWithOneFieldFinishedEvent += text => { if (IsCurrent && PromptWithOneFieldFinishedEvent != null) PromptWithOneFieldFinishedEvent(text); };
-		manager.PromptWithTwoFieldFinishedEvent += (text1, text2) => { if (IsCurrent && PromptWithTwoFieldFinishedEvent != null) PromptWithTwoFieldFinishedEvent(text1, text2); };
-		manager.PromptCancelledEvent += () => { if (IsCurrent && PromptCancelledEvent != null) PromptCancelledEvent(); };
-		manager.UpdatePopupFinnishedEvent += () => { if (IsCurrent && UpdatePopupFinnishedEvent != null) UpdatePopupFinnishedEvent(); };
-		manager.EnableAllTouchesEvent += () => { if (IsCurrent && EnableAllTouchesEvent != null) EnableAllTouchesEvent(); };
-		manager.DisableAllTouchesEvent += () => { if (IsCurrent && DisableAllTouchesEvent != null) DisableAllTouchesEvent(); };
-		manager.GetWorldRankSucesfullEvent += rank => { if (IsCurrent && GetWorldRankSucesfullEvent != null) GetWorldRankSucesfullEvent(rank); };
-		manager.GetWorldRankFailEvent += () => { if (IsCurrent && GetWorldRankFailEvent != null) GetWorldRankFailEvent(); };
-		manager.PropellerFailEvent += () => { if (IsCurrent && PropellerFailEvent != null) PropellerFailEvent(); };
-		manager.PropellerEndGUIEvent += () => { if (IsCurrent && PropellerEndGUIEvent != null) PropellerEndGUIEvent(); };
-		manager.PropellerStartMatchEvent += () => { if (IsCurrent && PropellerStartMatchEvent != null) PropellerStartMatchEvent(); };
-		manager.PropellerUpdateChallengeCountEvent += count => { if (IsCurrent && PropellerUpdateChallengeCountEvent != null) PropellerUpdateChallengeCountEvent(count); };
+		manager.PluginManagerIsReadyEvent += () => { if (pluginManagerIsReady != null) pluginManagerIsReady(); };
+		manager.InitInappsSuccessfullEvent += () => { if (InitInappsSuccessfullEvent != null) InitInappsSuccessfullEvent(); };
+		manager.PurchaseSucesfullEvent += key => { if (PurchaseInappSucesfullEvent != null) PurchaseInappSucesfullEvent(key); };
+		manager.PurchaseFailEvent += key => { if (PurchaseInappFailEvent != null) PurchaseInappFailEvent(key); };
+		manager.RestoreInappsSuccessfullEvent += () => { if (RestoreInappsSuccessfullEvent != null) RestoreInappsSuccessfullEvent(); };
+		manager.RestoreInappsFailEvent += () => { if (RestoreInappsFailEvent != null) RestoreInappsFailEvent(); };
+		manager.BackFromBackgroundEvent += () => { if (BackFromBackgroundEvent != null) BackFromBackgroundEvent(); };
+		manager.PopupButtonClickEvent += button => { if (PopupButtonClickEvent != null) PopupButtonClickEvent(button); };
+		manager.PopupCancelledEvent += () => { if (PopupCancelledEvent != null) PopupCancelledEvent(); };
+		manager.PromptWithOneFieldFinishedEvent += text => { if (PromptWithOneFieldFinishedEvent != null) PromptWithOneFieldFinishedEvent(text); };
+		manager.PromptWithTwoFieldFinishedEvent += (text1, text2) => { if (PromptWithTwoFieldFinishedEvent != null) PromptWithTwoFieldFinishedEvent(text1, text2); };
+		manager.PromptCancelledEvent += () => { if (PromptCancelledEvent != null) PromptCancelledEvent(); };
+		manager.UpdatePopupFinnishedEvent += () => { if (UpdatePopupFinnishedEvent != null) UpdatePopupFinnishedEvent(); };
+		manager.EnableAllTouchesEvent += () => { if (EnableAllTouchesEvent != null) EnableAllTouchesEvent(); };
+		manager.DisableAllTouchesEvent += () => { if (DisableAllTouchesEvent != null) DisableAllTouchesEvent(); };
+		manager.GetWorldRankSucesfullEvent += rank => { if (GetWorldRankSucesfullEvent != null) GetWorldRankSucesfullEvent(rank); };
+		manager.GetWorldRankFailEvent += () => { if (GetWorldRankFailEvent != null) GetWorldRankFailEvent(); };
+		manager.PropellerFailEvent += () => { if (PropellerFailEvent != null) PropellerFailEvent(); };
+		manager.PropellerEndGUIEvent += () => { if (PropellerEndGUIEvent != null) PropellerEndGUIEvent(); };
+		manager.PropellerStartMatchEvent += () => { if (PropellerStartMatchEvent != null) PropellerStartMatchEvent(); };
+		manager.PropellerUpdateChallengeCountEvent += count => { if (PropellerUpdateChallengeCountEvent != null) PropellerUpdateChallengeCountEvent(count); };
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -56,6 +57,14 @@ public abstract class TestWorld : IDisposable
 		PlayerLoop.Reset();
 		SdkNetwork.Restore();
 		SdkManagers.DropListenersForTest();
+		foreach (FieldInfo field in typeof(PluginManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+		{
+			// The game's listeners of the last test's world go with it.
+			if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+			{
+				field.SetValue(null, null);
+			}
+		}
 		GoogleIAB.ResetGrantsForTest();
 		PlayGameServices.ResetForTest();
 		GameCenter.ResetForTest();
