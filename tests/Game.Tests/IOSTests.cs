@@ -12,7 +12,7 @@ public class IOSTests : TestWorld
 	/// Builds the iOS PluginManagerTest scene and lets the manager read its remote configuration: the
 	/// shipped one, or remoteConfig's plist entries (the xmlUrl is relative to Resources.projectRoot).
 	/// </summary>
-	public static void StartScene(string remoteConfig)
+	internal static void StartScene(string remoteConfig)
 	{
 		ResetWorld(RuntimePlatform.IPhonePlayer);
 		if (remoteConfig != null)
