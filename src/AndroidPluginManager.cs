@@ -252,6 +252,7 @@ public class AndroidPluginManager : PlatformPluginManager
 			}
 
 			gameCenter.ShowLeaderboard(leaderboardId, timeScope);
+			gameCenterDisplayed = true;
 		}
 	}
 
@@ -269,6 +270,7 @@ public class AndroidPluginManager : PlatformPluginManager
 			}
 
 			gameCenter.ShowLeaderboards(timeScope);
+			gameCenterDisplayed = true;
 		}
 	}
 
@@ -313,6 +315,7 @@ public class AndroidPluginManager : PlatformPluginManager
 			}
 
 			gameCenter.ShowAchievements();
+			gameCenterDisplayed = true;
 		}
 	}
 

@@ -235,6 +235,7 @@ public class IOSPluginManager : PlatformPluginManager
                 adsProviders[actualBanner.Name].HideBanner();
             }
             gameCenter.ShowLeaderboard(leaderboardId, timeScope);
+            gameCenterDisplayed = true;
         }
     }
     public override void ShowLeaderboards(LeaderboardTimeScope timeScope)
@@ -248,6 +249,7 @@ public class IOSPluginManager : PlatformPluginManager
                 adsProviders[actualBanner.Name].HideBanner();
             }
             gameCenter.ShowLeaderboards(timeScope);
+            gameCenterDisplayed = true;
         }
     }
 
@@ -278,6 +280,7 @@ public class IOSPluginManager : PlatformPluginManager
                 adsProviders[actualBanner.Name].HideBanner();
             }
             gameCenter.ShowAchievements();
+            gameCenterDisplayed = true;
         }
     }
     public override void ReportScore(int score, string leaderboardId)

@@ -141,6 +141,11 @@ public class PluginManagerTests : TestWorld
 		PluginManager.GetWorldRankSucesfullEvent += r => rank = r;
 		PluginManager.ShowLeaderboards(LeaderboardTimeScope.all);
 		PluginManager.ShowAchievements();
+		Assert.Contains("Now GameCenter is displayed", log.ToString());
+		// Closing the game service's view brings the app back.
+		PlayerLoop.Pause(true);
+		PlayerLoop.Pause(false);
+		PluginManager.ShowAchievements();
 		PluginManager.ReportScore(120, "leaderboardID_Normal");
 		PluginManager.GetWorldRank("leaderboardID_Normal");
 		PlayerLoop.Run(0.5f);

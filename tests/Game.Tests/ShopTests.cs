@@ -162,8 +162,12 @@ public class ShopTests : TestWorld
 		Assert.True(Logged("Init inapps successfull"));
 		Tap("GameCenterButton");
 		Assert.True(Logged("[PlayGames] showLeaderboards()"));
+		PlayerLoop.Pause(true);
+		PlayerLoop.Pause(false);
 		GC_controler.Instance.ShowGC_Total();
 		Assert.True(Logged("showLeaderboard(local-leaderboard-total, "));
+		PlayerLoop.Pause(true);
+		PlayerLoop.Pause(false);
 		Tap("Normal");
 		Tap("PauseButton");
 		Tap("GC_inGame");
