@@ -51,7 +51,7 @@ public static class GameScene
 		Root("PluginManager", Vector3.zero, 0).AddComponent<PluginManager>();
 		// The play menu's mode buttons ask it whether their mode is bought.
 		Root("ShopManager", Vector3.zero, 0).AddComponent<ShopManager>();
-		LevelManager level = Root("LevelManager", Vector3.zero, 0).AddComponent<LevelManager>();
+		Root("LevelManager", Vector3.zero, 0).AddComponent<LevelManager>();
 		BuildSettings();
 		Root("Counter", Vector3.zero, 0).AddComponent<Counter>();
 		Root("MovingObjectManager", Vector3.zero, 0).AddComponent<MovingObjectManager>();
@@ -63,7 +63,7 @@ public static class GameScene
 		BuildPowerups();
 		BuildSigns();
 		BuildPlane();
-		BuildAudio();
+		AddAudio(Root("AudioManager", Vector3.zero, 0));
 
 		Transform hud = Root("HUD", gui.transform.position + Vector3.forward * 10f, SceneKit.GuiLayer).transform;
 		GameLockedHoldButton left = HeldButton("LeftButton", hud, new Vector2(-7f, -3.5f));
@@ -78,8 +78,6 @@ public static class GameScene
 		GameObject pauseMenu = BuildPause(gui, hud);
 		GameObject playMenu = BuildPlayMenu(gui);
 		GameObject gameOverMenu = BuildGameOver(gui);
-		// No script of the level shows the game-over buttons; the scene does, as the Menu scene shows Loading.
-		level.GameOver += () => MenuManager.Instance.EnableMenuImmediate("GameOverMenu");
 
 		Root("SettingsLoader", Vector3.zero, 0).AddComponent<SettingsLoader>();
 
@@ -216,6 +214,11 @@ public static class GameScene
 			Sprite("LightsLeft", model.transform, new Vector3(-0.3f, 0f, -0.1f), 0.3f, 0.5f, ObstaclesLayer).GetComponent<MeshFilter>(),
 			Sprite("LightsRight", model.transform, new Vector3(0.3f, 0f, -0.1f), 0.3f, 0.5f, ObstaclesLayer).GetComponent<MeshFilter>()
 		};
+		// A bridge launched once points pass each 1000 shows them on its board (after the model, the first child).
+		GameObject board = Child("PointsBoard", bridge.transform, new Vector3(0f, 0f, -0.2f), ObstaclesLayer);
+		board.AddComponent<exSpriteFont>();
+		board.active = false;
+		bridge.gameObject.AddComponent<EnablePartsOnInit>().conditionalGameObjects = new GameObject[] { board };
 	}
 
 	private static void BuildPowerups()
@@ -254,9 +257,13 @@ public static class GameScene
 		plane.audioResourcePath = "";
 	}
 
-	private static void BuildAudio()
+	/// <summary>
+	/// The AudioManager with the game's sounds (indexed by Sound) and music, on go while it is inactive, so its
+	/// Awake finds them. The Menu scene's is the same; the first one made is kept across levels.
+	/// </summary>
+	public static void AddAudio(GameObject go)
 	{
-		AudioManager audio = Root("AudioManager", Vector3.zero, 0).AddComponent<AudioManager>();
+		AudioManager audio = go.AddComponent<AudioManager>();
 		audio.sounds = new AudioClip[] { null, Clip("Pickup"), Clip("Shot"), Clip("ShotDry"), Clip("Reload") };
 		audio.music = Clip("GameMusic");
 	}

@@ -32,6 +32,14 @@ public static class Host
 	private static Vector2 lastTouch;
 
 	/// <summary>
+	/// The callbacks that record a purchase's success; only billing may answer "paid", so send refuses them.
+	/// </summary>
+	private static readonly HashSet<string> PurchaseSuccessHandlers = new HashSet<string>
+	{
+		"OnPurchaseSucesfull", "PurchaseSuccessfull", "HandleStoreKitManagerpurchaseSuccessful"
+	};
+
+	/// <summary>
 	/// The scene names, sorted (their build indices).
 	/// </summary>
 	public static List<string> SceneNames()
@@ -213,11 +221,17 @@ public static class Host
 	}
 
 	/// <summary>
-	/// send OBJECT METHOD [ARG]: a native callback, GameObject.Find(OBJECT).SendMessage(METHOD, ARG or "").
+	/// send OBJECT METHOD [ARG]: a native callback, GameObject.Find(OBJECT).SendMessage(METHOD, ARG or ""). A
+	/// purchase's success is refused: billing answers unpaid.
 	/// </summary>
 	private static void Send(string command)
 	{
 		string[] parts = command.Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+		if (PurchaseSuccessHandlers.Contains(parts[2]))
+		{
+			Console.WriteLine("Refused: " + parts[2] + " records a purchase's success, which only billing can answer");
+			return;
+		}
 		GameObject target = GameObject.Find(parts[1]);
 		if (target == null)
 		{

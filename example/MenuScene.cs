@@ -25,7 +25,10 @@ public static class MenuScene
 		new GameObject("PluginManager").AddComponent<PluginManager>();
 		new GameObject("PluginManagerInappsInitialization").AddComponent<PluginManagerInappsInitialization>();
 		new GameObject("ShopManager").AddComponent<ShopManager>();
-		new GameObject("AudioManager").AddComponent<AudioManager>();
+		GameObject audio = new GameObject("AudioManager");
+		audio.active = false;
+		GameScene.AddAudio(audio);
+		audio.active = true;
 		ShopSceneParts.Add();
 		float width = 10f * Screen.width / Screen.height;
 
@@ -53,8 +56,6 @@ public static class MenuScene
 			load.levelName = GameLevel;
 			load.modeName = mode;
 			load.savePref = true;
-			// The Loading menu comes up when the level really starts loading, not for a mode still to buy.
-			load.LevelLoading += () => MenuManager.Instance.EnableMenuImmediate("Loading");
 			exSpriteFont caption = SceneKit.Caption(button.transform, mode.ToUpper());
 			if (mode == "Delux")
 			{

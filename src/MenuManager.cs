@@ -33,6 +33,25 @@ public class MenuManager : MonoBehaviour
 	private Dictionary<string, Menu> menus = new Dictionary<string, Menu>();
 	private Menu current;
 
+	/// <summary>
+	/// Where the scene holds them, opens the Loading menu before each LoadLevel's load and the
+	/// GameOverMenu at the level's game over.
+	/// </summary>
+	void Start()
+	{
+		if (menus.ContainsKey("Loading"))
+		{
+			foreach (LoadLevel load in FindObjectsOfType(typeof(LoadLevel)))
+			{
+				load.LevelLoading += () => EnableMenuImmediate("Loading");
+			}
+		}
+		if (menus.ContainsKey("GameOverMenu") && LevelManager.Instance != null)
+		{
+			LevelManager.Instance.GameOver += () => EnableMenuImmediate("GameOverMenu");
+		}
+	}
+
 	public void RegisterMenu(Menu menu)
 	{
 		menus[menu.name] = menu;

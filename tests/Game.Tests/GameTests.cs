@@ -303,6 +303,12 @@ public class GameTests : TestWorld
 		Mesh lights = GameObject.Find("LightsLeft").GetComponent<MeshFilter>().sharedMesh;
 		List<int> reached = new List<int>();
 		GameObject.Find("PlanePath").GetComponent<PointBasedEvent>().PointThresholdReached += () => reached.Add(LevelManager.Instance.Points);
+		List<string> boards = new List<string>();
+		foreach (MovingObject bridge in Pool<MovingObject>("FixedObstacleManager"))
+		{
+			GameObject board = bridge.GetComponent<EnablePartsOnInit>().conditionalGameObjects[0];
+			bridge.StartRunning += () => boards.Add(board.active ? board.GetComponent<exSpriteFont>().text : "off");
+		}
 		PlayerLoop.Run(1f);
 		Assert.NotEqual(arrowStart, arrow.position);
 		Assert.InRange(lights.colors[0].a, 0.26f, 0.74f);
@@ -312,6 +318,9 @@ public class GameTests : TestWorld
 		Assert.Single(reached);
 		Assert.InRange(reached[0], 1000, 1010);
 		Assert.True(GameObject.Find("Plane").transform.position.x > -100f);
+		// The first bridge launched past 1000 points shows them; those before have their board off.
+		Assert.Equal("1000", Assert.Single(boards, b => b != "off"));
+		Assert.Equal("off", boards[0]);
 		foreach (MovingObject building in Pool<MovingObject>("RoadsideObjectManager").FindAll(b => b.IsRunning && b.name.StartsWith("Building")))
 		{
 			Assert.Equal(building.transform.position.x < 0f, building.Model.GetComponent<exSprite>().isHFlipped);

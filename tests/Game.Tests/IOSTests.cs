@@ -77,6 +77,28 @@ public class IOSTests : TestWorld
 		}
 	}
 
+	[Fact]
+	public void MoPubInterstitial_GivesWayWhenItsNetworkFails_AndOtherwiseClosesByItself()
+	{
+		StartScene(Entry("AD_SEQUENCE", "MP;CB"));
+		using (ConsoleLog log = new ConsoleLog())
+		{
+			SdkNetwork.Fail("MoPub");
+			PluginManager.ShowAdIfPossible();
+			PlayerLoop.Run(0.5f);
+			Assert.Contains("[Chartboost] showInterstitial", log.ToString());
+			PlayerLoop.Run(1f);
+
+			SdkNetwork.Restore();
+			int start = log.ToString().Length;
+			PluginManager.ShowAdIfPossible();
+			PlayerLoop.Run(1.5f);
+			string shown = log.ToString().Substring(start);
+			Assert.Contains("[MoPub] requestInterstitialAd", shown);
+			Assert.Contains("End of ad", shown);
+		}
+	}
+
 	[Theory]
 	[InlineData("", 9.5f, 11f)]
 	[InlineData("MM", 0f, 0.5f)]

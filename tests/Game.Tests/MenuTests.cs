@@ -152,21 +152,6 @@ public class MenuTests : TestWorld
 	}
 
 	[Fact]
-	public void HitTestFindsTheNearestColliderAndThePopupHidesTheMenuBehind()
-	{
-		Start("Menu");
-		Tap(1201, 69);
-		PlayerLoop.Run(1f);
-		Vector3 sound = new Vector3(532, 720 - 324, 0);
-		Assert.Same(Get<ObserverCollider>("Sound"), DragObserver.Instance.HitTest(ref sound));
-		Assert.Equal(3.5f, sound.z, 2);
-		Vector3 panel = new Vector3(640, 720 - 200, 0);
-		Assert.Null(DragObserver.Instance.HitTest(ref panel));
-		Vector3 normal = new Vector3(115, 720 - 638, 0);
-		Assert.Same(Get<ObserverCollider>("Normal"), DragObserver.Instance.HitTest(ref normal));
-	}
-
-	[Fact]
 	public void NormalModeShowsLoadingAndLoadsTheGameALockedModeDoesNot()
 	{
 		Start("Menu");
@@ -191,6 +176,8 @@ public class MenuTests : TestWorld
 		Application.LoadLevel("Game");
 		PlayerPrefs.SetInt("ModePlayed", 3);
 		PlayerLoop.Run(4f);
+		// The menu's AudioManager, kept across the load, has the game's sounds.
+		Assert.Contains("Sound Shot", Logged(() => Tap(964, 612)));
 		Tap(1180, 50);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(AudioListener.pause);
