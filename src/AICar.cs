@@ -49,7 +49,8 @@ public class AICar : MovingObjectPhysics
 
 	protected void OnTriggerEnter(Collider collider)
 	{
-		if (collider.tag == "LaneChange" && IsRunning)
+		// With lane switching off the car keeps its lane, and has no spawn batch to check lanes against.
+		if (collider.tag == "LaneChange" && IsRunning && AICarManager.Instance.enableLaneSwitching)
 		{
 			CheckLaneChange();
 		}
@@ -110,12 +111,12 @@ public class AICar : MovingObjectPhysics
 	}
 
 	/// <summary>
-	/// The lane held before this call becomes OriginalLane, which OnTriggerStay still treats as
-	/// this car's lane for slowing down.
+	/// Called at each spawn: the spawn lane is both LocalLane and OriginalLane, so no lane of the
+	/// car's previous pooled use is kept.
 	/// </summary>
 	public void SetChangeLaneData(List<MovingObject> spawnElements, int localLane)
 	{
-		OriginalLane = LocalLane;
+		OriginalLane = localLane;
 		LocalLane = localLane;
 		otherCars = spawnElements;
 	}
@@ -131,6 +132,9 @@ public class AICar : MovingObjectPhysics
 			int num = GetValidTargetLane();
 			if (LocalLane != num)
 			{
+				// The lane left becomes OriginalLane, which OnTriggerStay still treats as this car's
+				// lane for slowing down.
+				OriginalLane = LocalLane;
 				LocalLane = num;
 				Vector3[] array = AICarManager.Instance.CreatePath(num, this);
 				ChangePath(array[0], array[1]);

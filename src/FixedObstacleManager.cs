@@ -51,8 +51,11 @@ public class FixedObstacleManager : ObstacleManager
 			MovingObject randomFreeElement = GetRandomFreeElement();
 			Vector3 startPosition = vector - Vector3.up * spawnInterval * (float)i;
 			Debug.Log(randomFreeElement == null);
-			// The call fails when the pool has no free element.
-			MovingObjectManager.Instance.LaunchObject(baseObtacleSpeed, randomFreeElement.gameObject, obstacleColliderSize, startPosition, spawnPositions[0], false);
+			// A place is left empty when the pool has no free element.
+			if (randomFreeElement != null)
+			{
+				MovingObjectManager.Instance.LaunchObject(baseObtacleSpeed, randomFreeElement.gameObject, obstacleColliderSize, startPosition, spawnPositions[0], false);
+			}
 		}
 	}
 }

@@ -15,7 +15,8 @@ public class PointBasedEvent : MonoBehaviour
 	// Use this for initialization
 	private void Start ()
 	{
-		lastValue = pointStartThreshold / pointInterval;
+		// Update counts from the threshold, so no interval has passed yet.
+		lastValue = 0;
 	}
 	
 	// Update is called once per frame

@@ -37,6 +37,10 @@ public class SideroadTabManager : RoadsideObjectManager
 
 	protected override void SpawnObstacle (int positionIndex, MovingObject element)
 	{
+		// Null when the pool has no free sign: nothing is launched.
+		if (element == null) {
+			return;
+		}
 		Debug.Log (element.name + " " + ((counter - 1) * pointThreshold).ToString ());
 		// Throws InvalidCastException if the pooled element is not a TextTab.
 		TextTab textTab = (TextTab)element;

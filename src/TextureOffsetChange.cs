@@ -22,7 +22,8 @@ public class TextureOffsetChange : MonoBehaviour {
 	
 	protected virtual void Start () 
 	{
-		intAxis = (int)axis;
+		// The offset has two axes: z scrolls the second, as y does.
+		intAxis = axis == Axis.x ? 0 : 1;
 		roadMaterial = gameObject.renderer.material;
 	}
 	

@@ -182,6 +182,12 @@ public class UserCar : StoringMonoBehaviour
         farPointSqrMagnitude = capsuleCollider.radius*capsuleCollider.radius + zPivot*zPivot;
 
         explosion = GetComponentInChildren<Explosion>();
+
+        // Set here rather than in Start, since OnLevelWasLoaded runs before Start.
+        playerLayer = LayerMask.NameToLayer("Player");
+        obstacleLayer = LayerMask.NameToLayer("Obstacles");
+        aiCarLayer = LayerMask.NameToLayer("AICar");
+        powerupLayer = LayerMask.NameToLayer("Powerup");
     }
 
     private void Start()
@@ -192,11 +198,6 @@ public class UserCar : StoringMonoBehaviour
         PlayerInput.Instance.SteerInputRegistered += Instance_SteerInputRegistered;
         LevelManager.Instance.GameOver += HandleGameOver;
         LevelManager.Instance.GameRestart += HandleGameRestart;
-
-        playerLayer = LayerMask.NameToLayer("Player");
-        obstacleLayer = LayerMask.NameToLayer("Obstacles");
-        aiCarLayer = LayerMask.NameToLayer("AICar");
-        powerupLayer = LayerMask.NameToLayer("Powerup");
     }
 
     private void FixedUpdate()
@@ -458,7 +459,13 @@ public class UserCar : StoringMonoBehaviour
         // pre-collision value.
         maxCarSpeed = 0;
 
-        // Cleared so later contacts are not taken as the old one.
+        // Cleared so later contacts are not taken as the old one, and that car's explosion no
+        // longer restores the cap; the side-hit ease rate goes back too.
+        if (currentCollision != null)
+        {
+            currentAICarCollision.CarExploded -= HandleAiCarCarExploded;
+        }
+        carAccelerationY = carAccelerationYBeforeCollision;
         currentCollision = null;
         OnCarCollisionExit(null);
 

@@ -137,6 +137,23 @@ public class GameTests : TestWorld
 		Assert.Equal(new[] { "1000", "1000" }, signs);
 	}
 
+	[Fact]
+	public void APrefilledRoadTakesWhatThePoolHas()
+	{
+		Start(3);
+		// One bridge for the two places of the road.
+		GameObject few = new GameObject("FewBridges");
+		GameObject bridge = new GameObject("Bridge");
+		bridge.transform.parent = few.transform;
+		bridge.AddComponent<MovingObject>();
+		FixedObstacleManager manager = few.AddComponent<FixedObstacleManager>();
+		manager.spawnThresholds = new float[0];
+		manager.populateWithElements = true;
+		PlayerLoop.Frame();
+		Assert.Equal(0, Count("Exception"));
+		Assert.True(bridge.GetComponent<MovingObject>().IsRunning);
+	}
+
 	[Theory]
 	[InlineData(0, 2)]
 	[InlineData(2, 0)]
@@ -157,6 +174,24 @@ public class GameTests : TestWorld
 		}
 		Assert.True(pool[0].IsChangingLane);
 		Assert.Equal(expected, pool[0].LocalLane);
+	}
+
+	[Fact]
+	public void WithoutLaneSwitchingACarKeepsItsLane()
+	{
+		Start(3);
+		AICarManager.Instance.enableLaneSwitching = false;
+		AICar car = Pool<AICar>("AICarManager")[0];
+		for (int attempt = 0; attempt < 10; attempt++)
+		{
+			car.Begin(new Vector3(0f, 40f, 0f), new Vector3(0f, -300f, 0f), 40f);
+			PlayerLoop.Frame();
+			car.Begin(new Vector3(0f, 13f, 0f), new Vector3(0f, -300f, 0f), 40f);
+			PlayerLoop.Frame();
+			PlayerLoop.Frame();
+			Assert.False(car.IsChangingLane);
+		}
+		Assert.Equal(0, Count("Exception"));
 	}
 
 	[Fact]
@@ -197,6 +232,37 @@ public class GameTests : TestWorld
 		{
 			Assert.InRange(UserCar.Instance.CurrentSpeed, 20.5f, before - 0.5f);
 		}
+	}
+
+	/// <summary>
+	/// Killed in a side hit: in Normal that car's later explosion gives the dead car no speed back; in Kids the
+	/// respawned car speeds up at the usual rate, not the side hit's.
+	/// </summary>
+	[Theory]
+	[InlineData(1)]
+	[InlineData(4)]
+	public void ACarKilledInAHitForgetsTheHit(int mode)
+	{
+		Start(mode);
+		PlayerLoop.Run(4f);
+		LevelManager.Instance.DecreaseLife(2);
+		AICar car = Launch<AICar>("AICarManager", new Vector3(3.5f, -35f, 0f), 20f);
+		PlayerLoop.Run(0.1f);
+		Assert.False(UserCar.Instance.IsAlive);
+		if (mode == 1)
+		{
+			car.Explode();
+			PlayerLoop.Run(0.5f);
+			Assert.Equal(0f, UserCar.Instance.MaxSpeed);
+			return;
+		}
+		while (!UserCar.Instance.IsAlive)
+		{
+			PlayerLoop.Frame();
+		}
+		float speed = UserCar.Instance.CurrentSpeed;
+		PlayerLoop.Run(0.5f);
+		Assert.InRange(UserCar.Instance.CurrentSpeed, speed + 1f, speed + 0.5f * (45f - speed));
 	}
 
 	[Fact]
@@ -292,6 +358,22 @@ public class GameTests : TestWorld
 		PlayerLoop.Run(0.5f);
 		Assert.Null(GameObject.Find("HelpInfo"));
 		Assert.Equal(1, PlayerPrefs.GetInt("firstTimeStartPlayerPref"));
+	}
+
+	[Fact]
+	public void APointEventFromAThresholdComesAnIntervalPastIt()
+	{
+		Start(3);
+		PointBasedEvent points = new GameObject("Points").AddComponent<PointBasedEvent>();
+		points.pointStartThreshold = 100;
+		points.pointInterval = 100;
+		List<int> reached = new List<int>();
+		points.PointThresholdReached += () => reached.Add(LevelManager.Instance.Points);
+		while (LevelManager.Instance.Points < 300)
+		{
+			PlayerLoop.Frame();
+		}
+		Assert.InRange(Assert.Single(reached), 200, 202);
 	}
 
 	[Fact]
