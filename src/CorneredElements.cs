@@ -92,11 +92,11 @@ public class CorneredElements : CorneredElement
 	{
 		Bounds bounds;
 		List<Renderer> renderers = new List<Renderer>(go.GetComponentsInChildren<Renderer>());
-		// This checks and adds the renderer of this component's own object, not of go, so every
-		// measured size also includes it.
-		if (renderer != null)
+		// Adds go's own renderer; when go is active it is already in the list, and a repeat leaves the
+		// bounds the same.
+		if (go.renderer != null)
 		{
-			renderers.Add(renderer);
+			renderers.Add(go.renderer);
 		}
 		if (renderers.Count > 0)
 		{

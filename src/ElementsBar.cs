@@ -61,12 +61,13 @@ public class ElementsBar : MonoBehaviour
     private void MatchElementCount()
     {
         Renderer original = GetComponentInChildren<Renderer>();
-        int elementLength = 0;
 
-        if (elements != null)
+        if (elements == null || elements.Length == 0)
         {
-            elementLength = elements.Length;
+            // With none assigned, the child renderers already there (the template) count as elements.
+            elements = GetComponentsInChildren<Renderer>();
         }
+        int elementLength = elements.Length;
 
         if (elementCount > elementLength)
         {

@@ -253,6 +253,38 @@ public class MenuTests : TestWorld
 		Assert.Equal(popupScale, Get<Transform>("SettingsContent").localScale.x);
 	}
 
+	/// <summary>
+	/// A row whose own renderer sits at its pivot steps each element by the elements' own widths (1, gap 0.3); a bar
+	/// given no elements and one template child ends with elementCount elements.
+	/// </summary>
+	[Fact]
+	public void RowsMeasureOnlyTheirElementsAndBarsBuildElementCountElements()
+	{
+		ResetWorld(RuntimePlatform.Android);
+		SceneKit.GuiCamera(Vector3.zero);
+		GameObject row = SceneKit.Node("Row", null, Vector3.zero);
+		row.AddComponent<MeshRenderer>();
+		for (int i = 0; i < 3; i++)
+		{
+			SceneKit.Node("Element" + i, row.transform, Vector3.zero).AddComponent<MeshRenderer>();
+		}
+		CorneredElements layout = row.AddComponent<CorneredElements>();
+		layout.elementsGroup = new GameObject[0];
+		layout.distanceBetweenElements = 0.3f;
+
+		GameObject barObject = SceneKit.Node("Bar", null, Vector3.zero);
+		SceneKit.Node("Template", barObject.transform, Vector3.zero).AddComponent<MeshRenderer>();
+		ElementsBar bar = barObject.AddComponent<ElementsBar>();
+		bar.elementCount = 4;
+		bar.bounds = new Bounds(Vector3.zero, new Vector3(4f, 1f, 0f));
+		PlayerLoop.Frame();
+
+		Assert.Equal(1.3f, GameObject.Find("Element1").transform.localPosition.x, 3);
+		Assert.Equal(2.6f, GameObject.Find("Element2").transform.localPosition.x, 3);
+		Assert.Equal(4, bar.elements.Length);
+		Assert.Equal(4, barObject.transform.childCount);
+	}
+
 	[Fact]
 	public void HitPointsBarShowsTheLivesLeft()
 	{
