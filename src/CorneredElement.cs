@@ -99,7 +99,7 @@ public class CorneredElement : StoringMonoBehaviour
 		}
 		else
 		{
-			newPosition.y = transform.position.y;
+			newPosition.y = bounds.center.y;
 		}
 
 		if (axisX)
@@ -108,10 +108,11 @@ public class CorneredElement : StoringMonoBehaviour
 		}
 		else
 		{
-			newPosition.x = transform.position.x;
+			newPosition.x = bounds.center.x;
 		}
-		newPosition.z = transform.position.z;
-		// Shifts by the pivot-to-bounds offset so the bounds, not the pivot, land in the corner.
+		newPosition.z = bounds.center.z;
+		// Shifts by the pivot-to-bounds offset so the bounds, not the pivot, land in the corner; a
+		// disabled axis and z start from the bounds center, so the shift leaves them where they were.
 		transform.position = newPosition + (transform.position - bounds.center);
 	}
 }

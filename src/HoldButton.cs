@@ -15,6 +15,7 @@ public class HoldButton : Button
     {
         // Does not call the base method, so no second ButtonPressed fires on release.
         ActionDisable();
+        OnButtonUp();
     }
 
     protected override void HandleColliderTouchDown(ObserverTouch touch)
@@ -22,6 +23,7 @@ public class HoldButton : Button
         base.HandleColliderTouchDown(touch);
         OnButtonPressed();
         ActionEnable();
+        OnButtonDown();
     }
 
     protected virtual void ActionEnable()

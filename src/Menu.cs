@@ -29,6 +29,7 @@ public class Menu : MonoBehaviour
 	private Vector3 offscreenPosition;
 	private Vector3 destinationPosition;
 	private bool isOffscreen;
+	private bool changeDragObserverState;
 	
 	public float guiZPosition;
 	
@@ -103,15 +104,19 @@ public class Menu : MonoBehaviour
 	void AnimateToDestination(Vector3 destination)
 	{
 		destinationPosition = destination;
+		// A slide still running is cut off, so its wait neither ends the new tween nor turns drag
+		// back on.
+		StopCoroutine("AnimateToNewPosition");
 		StartCoroutine("AnimateToNewPosition");
 	}
 	
 	IEnumerator AnimateToNewPosition()
 	{
-		// Drag input is switched off during the slide and restored only if it was on.
-		bool changeDragObserverState = DragObserver.Instance.enabled;
-		if (changeDragObserverState)
+		// Drag input is switched off during the slide and restored only if it was on before this
+		// slide or the one it cut off.
+		if (DragObserver.Instance.enabled)
 		{
+			changeDragObserverState = true;
 			DragObserver.Instance.enabled = false;
 		}
 		Animate.Instance.MoveTo(localAnimationID, transform,
@@ -124,6 +129,7 @@ public class Menu : MonoBehaviour
 		transform.position = destinationPosition;
 		if (changeDragObserverState)
 		{
+			changeDragObserverState = false;
 			DragObserver.Instance.enabled = true;
 		}
 	}

@@ -33,7 +33,7 @@ public class PlayerDuelEffect : MonoBehaviour {
 	{
 
 		if(effect.localPosition.x < 95)
-		effect.Translate(Vector3.right * Time.smoothDeltaTime*90);
+		effect.Translate(Vector3.right * Time.deltaTime*90);
 		else
 			effect.localPosition = vec1;
 		

@@ -48,5 +48,6 @@ public class ScalingDelayButton : DelayButton
             yield return null;
         }
         while (elapsedTime < waitTime);
+        transform.localScale = Scale;
     }
 }

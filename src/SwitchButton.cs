@@ -31,7 +31,10 @@ public class SwitchButton : Button
 
         state = !state;
         SetAnimationState();
-        PlayerPrefs.SetInt(prefName.ToString(), Util.BoolToInt(state));
+        if (prefName != PrefNamesInt.Default)
+        {
+            PlayerPrefs.SetInt(prefName.ToString(), Util.BoolToInt(state));
+        }
         OnStateChange();
     }
 
@@ -52,7 +55,10 @@ public class SwitchButton : Button
     {
         state = !state;
         SetAnimationState();
-        PlayerPrefs.SetInt(prefName.ToString(), Util.BoolToInt(state));
+        if (prefName != PrefNamesInt.Default)
+        {
+            PlayerPrefs.SetInt(prefName.ToString(), Util.BoolToInt(state));
+        }
         OnStateChange();
     }
 }
