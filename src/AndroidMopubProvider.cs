@@ -111,7 +111,7 @@ public class AndroidMopubProvider : MonoBehaviour, IAdsProvider
             go.transform.parent = parent;
         }
 
-        MoPubAndroidManager.onAdFailedEvent += OnBannerNotShown;
+        MoPubAndroidManager.onAdFailedEvent += () => ShowBannerFail(string.Empty);
         MoPubAndroidManager.onInterstitialFailedEvent += OnAdFail;
         MoPubAndroidManager.onInterstitialLoadedEvent += () =>
             {
@@ -119,7 +119,10 @@ public class AndroidMopubProvider : MonoBehaviour, IAdsProvider
                 MoPubAndroid.showInterstitalAd();
 
                 if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent();
-
+            }
+        ;
+        MoPubAndroidManager.onInterstitialDismissedEvent += () =>
+            {
                 isAdShow = false;
 
                 OnEndOfAd();
@@ -212,7 +215,7 @@ public class AndroidMopubProvider : MonoBehaviour, IAdsProvider
 
     public bool IsAdShowed
     {
-        get { return false; }
+        get { return isAdShow; }
     }
     public bool IsBannerShowed
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// MoPub on Android: banners and interstitials. A requested interstitial is reported loaded, a
-/// shown one closes a moment later; with SdkNetwork.Fail("MoPub") a banner reports onAdFailedEvent
+/// shown one is reported dismissed a moment later; with SdkNetwork.Fail("MoPub") a banner reports onAdFailedEvent
 /// and an interstitial onInterstitialFailedEvent.
 /// </summary>
 public static class MoPubAndroid
@@ -50,11 +50,11 @@ public static class MoPubAndroid
 	}
 
 	/// <summary>
-	/// Shows the loaded interstitial; it closes a moment later.
+	/// Shows the loaded interstitial; onInterstitialDismissedEvent follows when it closes a moment later.
 	/// </summary>
 	public static void showInterstitalAd()
 	{
 		SdkStandIn.Log(Sdk, "showInterstitalAd(): shown");
-		PlayerLoop.After(SdkStandIn.Moment, () => SdkStandIn.Log(Sdk, "interstitial closed"));
+		PlayerLoop.After(SdkStandIn.Moment, () => MoPubAndroidManager.Instance.onInterstitialDismissed(""));
 	}
 }

@@ -23,6 +23,11 @@ public class MoPubAndroidManager : SdkManager<MoPubAndroidManager>
 	public static event Action onInterstitialLoadedEvent;
 
 	/// <summary>
+	/// A shown interstitial closed.
+	/// </summary>
+	public static event Action onInterstitialDismissedEvent;
+
+	/// <summary>
 	/// Native callback: a banner could not be loaded.
 	/// </summary>
 	public void onAdFailed(string message)
@@ -44,6 +49,14 @@ public class MoPubAndroidManager : SdkManager<MoPubAndroidManager>
 	public void onInterstitialLoaded(string message)
 	{
 		Raise("onInterstitialLoaded", message, onInterstitialLoadedEvent);
+	}
+
+	/// <summary>
+	/// Native callback: a shown interstitial closed.
+	/// </summary>
+	public void onInterstitialDismissed(string message)
+	{
+		Raise("onInterstitialDismissed", message, onInterstitialDismissedEvent);
 	}
 
 	private static void Raise(string callback, string message, Action handlers)
