@@ -22,7 +22,7 @@ public class AndroidBurstlyProvider : MonoBehaviour, IAdsProvider
 	/// <summary>
 	/// Messages arrive as "placement|code", e.g. "Interestitial|128". Messages with fewer than two
 	/// parts are only logged. Placement names must match those created in Initialize, spelling
-	/// included.
+	/// included; both banner placements, "Banner_UP" and "Banner_DOWN", start with "Banner".
 	/// </summary>
 	public void BurstlyCallback (string message) {
 
@@ -33,7 +33,7 @@ public class AndroidBurstlyProvider : MonoBehaviour, IAdsProvider
 
 		if(parts.Length >= 2){
 
-			if(parts[0] == "Banner"){
+			if(parts[0].StartsWith("Banner")){
 
 				if(parts[1] == "2" && isBannerShow){//– banner was not received
 
@@ -187,6 +187,8 @@ public class AndroidBurstlyProvider : MonoBehaviour, IAdsProvider
 			BurstlyAds.cacheAd("Banner_UP");
 		}
 
+		isBannerShow = true;
+
 		Logger.Log("CREATE BANNER");
 	}
 
@@ -297,6 +299,8 @@ public class AndroidBurstlyProvider : MonoBehaviour, IAdsProvider
 	public bool HideBanner(){
 
 		Logger.Log("Burstly HideBanner");
+
+		isBannerShow = false;
 
 		BurstlyAds.removeBannerFromView("Banner_UP");
 		BurstlyAds.removeBannerFromView("Banner_DOWN");
