@@ -529,6 +529,7 @@ public class AndroidChartBoostProvider : MonoBehaviour, IAdsProvider
 		{
 			string ad_id = customAdIds[location][0];
 			customAdIds[location].RemoveAt(0);
+			ChartBoostAndroid.showInterstitial( ad_id );
 			OnFalseBackFromBackground();
 			return true;
 		}
