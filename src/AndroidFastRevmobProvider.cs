@@ -160,7 +160,7 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 			this.transform.parent = parent;
 		}
 		
-		// In the editor revmob stays null, so ShowAd(small) and ShowMoreGames would throw there.
+		// In the editor revmob stays null, so ShowAd(small) and ShowMoreGames return false there.
 		if ( !Application.isEditor )
 		{
 			AndroidRevmobProvider[] revmobProvider = (AndroidRevmobProvider[])FindObjectsOfType( typeof(AndroidRevmobProvider) );
@@ -211,6 +211,10 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 
 			return true;
 		case AdType.small:
+			if ( revmob == null )
+			{
+				return false;
+			}
 			revmob.ShowPopup();
 			isAdShow = true;
 			return true;
@@ -360,7 +364,7 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 			// triggering the full-screen link button below.
 			if ( GUI.Button( CrossPos, string.Empty ) )
 			{
-				isAdShow = true;
+				isAdShow = false;
 				showAd = false;
 				ClearTex();
 				OnEnableAllTouches();
@@ -369,9 +373,9 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 			if ( GUI.Button( new Rect( Screen.width * 0,  Screen.height * 0,
 				                       Screen.width * 1,  Screen.height * 1), string.Empty ) && showAd )
 			{
-				isAdShow = true;
+				isAdShow = false;
 				showAd = false;
-				FalseBackFromBackgroundEvent();
+				OnFalseBackFromBackground();
 				ClearTex();
 				OnEndOfAd();
 				OnEnableAllTouches();
@@ -389,6 +393,10 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 	
 	public bool ShowMoreGames()
 	{
+		if ( revmob == null )
+		{
+			return false;
+		}
 		revmob.OpenAdLink();
 		OnFalseBackFromBackground();
 		OnEndOfMoreGames();
