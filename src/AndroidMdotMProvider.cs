@@ -81,6 +81,7 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
     public void AdDidFail()
     {
         Debug.Log("MdotM LISTENER : AdDidFail ");
+        isBannerShow = false;
         OnBannerNotShown();
         isBannerRecived = false;
     }
@@ -88,7 +89,8 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
     public void UserClickedInTheAd()
     {
         Debug.Log("MdotM LISTENER : UserClickedInTheAd ");
-        OnEndOfAd();
+        if (isAdShow && isMoreGamesShow) OnEndOfMoreGames();
+        else if (isAdShow) OnEndOfAd();
         isAdShow = false;
         OnFalseBackFromBackground();
     }
@@ -106,7 +108,8 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
     void didFailToLoadInterstitialEvent()
     {
         Logger.Log("MdotM didFailToLoadInterstitialEvent");
-        if (isAdShow) OnAdFail();
+        if (isAdShow && isMoreGamesShow) OnEndOfMoreGames();
+        else if (isAdShow) OnAdFail();
         isAdShow = false;
     }
 
@@ -118,7 +121,8 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
     void didFinishInterstitialEvent(string location)
     {
         Logger.Log("MdotM didFinishInterstitialEvent: " + location);
-        if (isAdShow) OnEndOfAd();
+        if (isAdShow && isMoreGamesShow) OnEndOfMoreGames();
+        else if (isAdShow) OnEndOfAd();
         isAdShow = false;
     }
 
@@ -159,6 +163,11 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
 
     #region Private members
     protected bool isAdShow = false;
+    /// <summary>
+    /// Set while the interstitial on screen was asked for by ShowMoreGames, whose end is reported
+    /// as the end of more games.
+    /// </summary>
+    protected bool isMoreGamesShow = false;
     protected bool isBannerShow = false;
     protected bool isBannerRecived = false;
 
@@ -230,6 +239,7 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
 
             MdotMAndroid.requestInterstitialAd();
             isAdShow = true;
+            isMoreGamesShow = false;
             return true;
         }
         return false;
@@ -241,6 +251,7 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
 
         MdotMAndroid.requestInterstitialAd();
         isAdShow = true;
+        isMoreGamesShow = true;
         return true;
     }
 
@@ -301,6 +312,7 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
 
     public bool HideBanner()
     {
+        isBannerShow = false;
         OnBannerHide();
         MdotMAndroid.destroyBanner();
         return true;
@@ -312,7 +324,7 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
     }
     public bool IsBannerShowed
     {
-        get { return false; }
+        get { return isBannerShow; }
     }
     public bool IsProviderEnable
     {
