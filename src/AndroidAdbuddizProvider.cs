@@ -180,7 +180,7 @@ public class AndroidAdbuddizProvider : MonoBehaviour, IAdsProvider
 			AdBuddizBinding.showAd();
 #endif
 
-			StartCoroutine(instantFinish());
+			StartCoroutine(instantFinish(false));
 			return true;
 		}
 		
@@ -188,7 +188,11 @@ public class AndroidAdbuddizProvider : MonoBehaviour, IAdsProvider
 
 	}
 
-	IEnumerator instantFinish(){
+	/// <summary>
+	/// Reports the end of the ad, or of more games when moreGames is set, five seconds after it was
+	/// shown.
+	/// </summary>
+	IEnumerator instantFinish(bool moreGames){
 		Logger.Log("Start InstantFinish");
 		
 		startAdTime = Time.realtimeSinceStartup;
@@ -200,7 +204,9 @@ public class AndroidAdbuddizProvider : MonoBehaviour, IAdsProvider
 			yield return 0;
 		}
 
-		if(isAdShow){
+		if(isAdShow && moreGames){
+			OnEndOfMoreGames();
+		}else if(isAdShow){
 			OnEndOfAd();
 		}
 
@@ -217,7 +223,7 @@ public class AndroidAdbuddizProvider : MonoBehaviour, IAdsProvider
 		AdBuddizBinding.showAd();
 #endif
 		isAdShow = true;
-		StartCoroutine(instantFinish());
+		StartCoroutine(instantFinish(true));
 		
 		return true;
 	}

@@ -665,13 +665,11 @@ public class AndroidPluginManager : PlatformPluginManager
 			return false;
 		}
 		
-		// Unlike the banner check, blocked ads allow a leaderboard. This branch returns true at
-		// once, so the game center, etcetera and purchase checks below are not applied in that
-		// case.
+		// Unlike the banner check, blocked ads allow a leaderboard. This branch only logs, so the
+		// game center, etcetera and purchase checks below still apply.
 		if(blockAllAds)
 		{
 			Logger.Log("Now all ads are blocked, we must wait for unlock of ads");
-			return true;
 		}
 		
 		if(gameCenterDisplayed)
@@ -874,6 +872,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		adsProviders.Add("AB", GOAdBuddizProvider.GetComponent<AndroidAdbuddizProvider>() as IAdsProvider);
 		adsProviders["AB"].Initialize(this.transform, null);
 		adsProviders["AB"].EndOfAdEvent += new AdAction(EndOfAd);
+		adsProviders["AB"].EndOfMoreGamesEvent += new AdAction(EndOfMoreGames);
 		
 		Logger.Log("InitProviders: AppLovinProvider");
 		// Optional. Only the first AppLovin id is checked, since ParsePlist stores a single entry
