@@ -87,6 +87,7 @@ public class AndroidGPSProvider : MonoBehaviour
 		GameObject go = new GameObject ("GPGManager", typeof(GPGManager));
         PlayGameServices.enableDebugLog(true);
 
+        loginInProgress = true;
         PlayGameServices.authenticate();
 
         GPGManager.authenticationSucceededEvent += serviceReadyHandler;
@@ -139,11 +140,13 @@ public class AndroidGPSProvider : MonoBehaviour
     void serviceNotReadyHandler(string error)
     {
 		Logger.Log("Service is not ready");
+		loginInProgress = false;
     }
 
     void serviceReadyHandler(string param)
     {
 		Logger.Log("Service is ready ");
+		loginInProgress = false;
     }
 
     #endregion

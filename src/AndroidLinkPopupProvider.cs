@@ -37,11 +37,13 @@ public class AndroidLinkPopupProvider : MonoBehaviour,IAdsProvider
     {
         if (button == buttons[0])
         {
+            isAdShow = false;
             OnEndOfAd();
         }
         if (button == buttons[1])
         {
             Application.OpenURL(PluginManager.GetRemoteParameter("LINK_POPUP_URL"));
+            isAdShow = false;
             OnEndOfAd();
         }
     }
