@@ -179,4 +179,78 @@ public class AndroidProvidersTests : TestWorld
 		Assert.True(PluginManager.IsInappBought("inapp_FunMode"));
 		Assert.False(PluginManager.IsInappBought("inapp_KidsMode"));
 	}
+
+	[Fact]
+	public void MoPubInterstitialHoldsTheNextAdUntilItIsDismissed()
+	{
+		Start(Entry("AD_SEQUENCE", "MP;CB"));
+		PluginManager.ShowAdIfPossible();
+		PlayerLoop.Run(0.5f);
+		Assert.Contains("[MoPub] showInterstitalAd(): shown", log.ToString());
+		PluginManager.ShowAdIfPossible();
+		Assert.Equal(0, Count("[Chartboost] showInterstitial"));
+
+		PlayerLoop.Run(1f);
+		PluginManager.ShowAdIfPossible();
+		Assert.Equal(1, Count("[Chartboost] showInterstitial"));
+	}
+
+	[Fact]
+	public void MdotMAndAdBuddizEndTheirMoreGamesAsMoreGames()
+	{
+		Start(Entry("MORE_GAMES_SEQUENCE", "MM;AB"));
+		int moreGames = 0;
+		int ads = 0;
+		foreach (System.Type type in new System.Type[] { typeof(AndroidMdotMProvider), typeof(AndroidAdbuddizProvider) })
+		{
+			IAdsProvider provider = (IAdsProvider)UnityEngine.Object.FindObjectOfType(type);
+			provider.EndOfMoreGamesEvent += () => moreGames++;
+			provider.EndOfAdEvent += () => ads++;
+			PluginManager.ShowMoreGames();
+			PlayerLoop.Run(6f);
+		}
+
+		Assert.Equal(2, moreGames);
+		Assert.Equal(0, ads);
+		PluginManager.ShowMoreGames();
+		Assert.Equal(2, Count("More games MM is shown"));
+	}
+
+	[Fact]
+	public void ChartBoostShowsThePreparedCustomAd()
+	{
+		Start(null);
+		Send("ChartBoostProivider", "didCacheInPlayInterestitial", "@7");
+		AndroidChartBoostProvider chartBoost = (AndroidChartBoostProvider)UnityEngine.Object.FindObjectOfType(typeof(AndroidChartBoostProvider));
+		Assert.True(chartBoost.ShowCustomAd());
+		Assert.Contains("[Chartboost] showInterstitial(7)", log.ToString());
+	}
+
+	[Fact]
+	public void BurstlyBannerNotReceivedIsReported()
+	{
+		ResetWorld(RuntimePlatform.Android);
+		AndroidBurstlyProvider burstly = new GameObject("Burstly", typeof(AndroidBurstlyProvider)).GetComponent<AndroidBurstlyProvider>();
+		burstly.Initialize(new string[] { "app", "banner", "", "interstitial" });
+		int notShown = 0;
+		burstly.BannerIsNotShownEvent += () => notShown++;
+		SdkNetwork.Fail("Burstly");
+		burstly.ShowBanner(BannerPosition.bottom_center);
+		PlayerLoop.Run(0.5f);
+		Assert.Equal(1, notShown);
+	}
+
+	[Fact]
+	public void FastRevMobWithoutRevMobClosesOnATapAndShowsNoMoreGames()
+	{
+		ResetWorld(RuntimePlatform.Android);
+		AndroidFastRevmobProvider fastRevMob = new GameObject("FastRevMob", typeof(AndroidFastRevmobProvider)).GetComponent<AndroidFastRevmobProvider>();
+		fastRevMob.Initialize(null);
+		int ends = 0;
+		fastRevMob.EndOfAdEvent += () => ends++;
+		fastRevMob.ShowAd();
+		Click(640, 400);
+		Assert.Equal(1, ends);
+		Assert.False(fastRevMob.ShowMoreGames());
+	}
 }
