@@ -215,7 +215,7 @@ public class AndroidMopubProvider : MonoBehaviour, IAdsProvider
 
     public bool IsAdShowed
     {
-        get { return isAdShow; }
+        get { return false; }
     }
     public bool IsBannerShowed
     {
