@@ -253,13 +253,13 @@ public class BubblesManager : MonoBehaviour
             }
 
             // Skips this attempt while any bubble centre lies left of startPosLB.x + 2 * shift and
-            // below startPosRU.y + 2 * shift, near the spawn corner, so the new bubble does not
+            // above startPosRU.y - 2 * shift, near the spawn corner, so the new bubble does not
             // appear on top of it.
             for (int i = 0; i != bubbles.Count; ++i)
             {
                 if (startPosLB.x + 2 * shift > bubbles[i].transform.position.x)
                 {
-                    if (startPosRU.y + 2 * shift > bubbles[i].transform.position.y)
+                    if (startPosRU.y - 2 * shift < bubbles[i].transform.position.y)
                     {
                         return;
                     }
@@ -509,7 +509,10 @@ public class BubblesManager : MonoBehaviour
 					
 					Vector3 nextDirection = Vector3.zero;
 					
-					if (direction.x == 0f)
+					// j's direction has its part along the line between the centres reversed. The
+					// slopes k1 (that line) and k2 (its normal) need both axes non-zero; on an axis
+					// j leaves along that line.
+					if (direction.x != 0f && direction.y != 0f)
 					{
 						float k1 = direction.y/direction.x;
 						float k2 = -1/k1;

@@ -118,7 +118,10 @@ public class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     private void ClickBanner()
     {
         Logger.Log("clickBanner");
-        this.FalseBackFromBackgroundEvent();
+        if (this.FalseBackFromBackgroundEvent != null)
+        {
+            this.FalseBackFromBackgroundEvent();
+        }
         if (this.isBannerShow)
         {
             OnBannerHide();
@@ -240,9 +243,9 @@ public class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     public bool HideBanner()
     {
         // BannerHideEvent is raised before the banner is destroyed, even if none is showing.
-        // isBannerShow is left unchanged.
         OnBannerHide();
         MdotMBinding.destroyBanner();
+        isBannerShow = false;
 
         return true;
     }
@@ -289,7 +292,7 @@ public class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     {
         // Only going to the background while an interstitial is marked as showing raises
         // FalseBackFromBackgroundEvent.
-        if (pause && isAdShow)
+        if (pause && isAdShow && FalseBackFromBackgroundEvent != null)
         {
             FalseBackFromBackgroundEvent();
         }

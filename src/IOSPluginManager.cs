@@ -619,8 +619,8 @@ public class IOSPluginManager : PlatformPluginManager
         return true;
     }
     /// <summary>
-    /// Unlike banners, leaderboards ignore blocked ads. Blocking ads returns true here, and the
-    /// later checks are skipped.
+    /// Unlike banners, leaderboards ignore blocked ads; the Game Center, popup and purchase checks
+    /// still apply.
     /// </summary>
     public bool IsShowingLeaderboardPossible()
     {
@@ -632,7 +632,6 @@ public class IOSPluginManager : PlatformPluginManager
         if (blockAllAds)
         {
             Logger.Log("Now all ads are blocked, we must wait for unlock of ads");
-            return true;
         }
         if (gameCenterDisplayed)
         {

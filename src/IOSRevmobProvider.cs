@@ -122,7 +122,7 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
         
         if(revMobAdType == "Banner")
         {
-            isBannerRecived = false;
+            // A clicked banner stays on screen, so it stays received for HideBanner to take down.
         }
         else
         {
@@ -388,6 +388,7 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
         }
         
         banner.Show();
+        isBannerShow = true;
         return true;
     }
     
@@ -401,15 +402,16 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
     
     public bool HideBanner()
     {
-        // Hide and Release run only after RevMob has reported the banner displayed; the hide event
-        // is raised either way.
+        // Hide and Release run only after RevMob has reported the banner displayed; a banner
+        // reported later is hidden by AdDisplayed, as isBannerShow is cleared either way. The hide
+        // event is raised either way.
         if(banner != null && isBannerRecived)
         {
             banner.Hide();
             banner.Release();
-            isBannerShow = false;
             isBannerRecived = false;
         }
+        isBannerShow = false;
         OnBannerHide();
         return true;
     }

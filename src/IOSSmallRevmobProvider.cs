@@ -25,7 +25,7 @@ public class IOSSmallRevmobProvider : MonoBehaviour, IAdsProvider
             if (parent != null)
                 this.transform.parent = parent;
             
-            // In the editor no provider is looked up, so ShowAd will throw a null reference there.
+            // In the editor no provider is looked up, so ShowAd shows nothing and returns false there.
             if(!Application.isEditor)
             {
                 // Takes the first IOSRevmobProvider found; that provider must already exist and be
@@ -56,7 +56,7 @@ public class IOSSmallRevmobProvider : MonoBehaviour, IAdsProvider
 
         public bool ShowAd ()
         {
-            return revmobProvider.ShowAd(AdType.small);
+            return revmobProvider != null && revmobProvider.ShowAd(AdType.small);
         }
 
         public bool ShowAd (AdType type)

@@ -108,7 +108,9 @@ public class InteligentAdSequence : AdSequenceReader
 
     private bool ShouldDisplayAd(string ad)
     {
-        if (equalWeight)
+        // With every weight at 0 no draw can pass, so the ads are then taken in turn as with equal
+        // weights.
+        if (equalWeight || adsWeightSum <= 0f)
         {
             adsCounter[ad] = 1 + adsCounter[ad];
             adsCount++;
@@ -136,8 +138,9 @@ public class InteligentAdSequence : AdSequenceReader
     {
         Ad result = base.GetNextAd();
 
-        // Rejected ads are skipped and the next one in the cycle is tried until one is accepted.
-        while (!ShouldDisplayAd(result.Name))
+        // Rejected ads are skipped and the next one in the cycle is tried until one is accepted. An
+        // empty sequence gives its empty ad as it is.
+        while (Count > 0 && !ShouldDisplayAd(result.Name))
         {
             result = base.GetNextAd();
         }

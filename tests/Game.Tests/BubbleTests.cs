@@ -101,10 +101,15 @@ public class BubbleTests
 		Assert.True(bubble.Direction.x < 0f);
 	}
 
+	/// <summary>
+	/// The second bubble, moving up, leaves with its part along the line from the first reversed; on
+	/// an axis it leaves along that line.
+	/// </summary>
 	[Theory]
-	[InlineData(0.1f, 0f)]
-	[InlineData(0f, 0.1f)]
-	public void OverlappingBubbles_ArePushedOneWidthApart(float dx, float dy)
+	[InlineData(0.1f, 0f, 1f, 0f)]
+	[InlineData(0f, 0.1f, 0f, 1f)]
+	[InlineData(0.1f, 0.1f, -1f, 0f)]
+	public void OverlappingBubbles_ArePushedOneWidthApart_AndBounceOff(float dx, float dy, float x, float y)
 	{
 		BubblesManager manager = ShowBubbles(4);
 		Park(manager.bubbles[0], 1f, -0.5f, 0f, Vector3.up);
@@ -121,5 +126,7 @@ public class BubbleTests
 
 		Assert.False(float.IsNaN(second.transform.position.y) || float.IsNaN(second.Direction.y));
 		Assert.True(Vector3.Distance(first.transform.position, second.transform.position) >= 0.399f);
+		Assert.Equal(x, second.Direction.x, 2);
+		Assert.Equal(y, second.Direction.y, 2);
 	}
 }

@@ -124,6 +124,62 @@ public class IOSTests : TestWorld
 	}
 
 	[Fact]
+	public void RevMobBanner_StaysUpInASuggestedSize_AndHidingTakesItDownAfterAClickOrBeforeItShows()
+	{
+		StartScene(Entry("BANNER_SEQUENCE", "RM"));
+		BannerParameters sized = new BannerParameters();
+		sized.haveAdditionalParameters = true;
+		sized.aditinalParameters.suggestedSize = new Vector2(640f, 100f);
+		PluginManager.ShowBanner(sized);
+		PlayerLoop.Run(0.5f);
+		Assert.Equal(0, Count("[RevMob] banner Hide()"));
+
+		Host.Execute("send RevMobProvider UserClickedInTheAd Banner");
+		PluginManager.HideBanner();
+		Assert.Equal(1, Count("[RevMob] banner Release(): destroyed"));
+
+		PluginManager.ShowBanner();
+		PluginManager.HideBanner();
+		PlayerLoop.Run(0.5f);
+		Assert.Equal(2, Count("[RevMob] banner Release(): destroyed"));
+	}
+
+	[Fact]
+	public void MdotMBanner_IsOffOnceHiddenOrClicked_AndSmallRevMobWithoutRevMobShowsNothing()
+	{
+		ResetWorld(RuntimePlatform.IPhonePlayer);
+		IOSMdotMProvider mdotm = new GameObject("MdotMProvider", typeof(IOSMdotMProvider)).GetComponent<IOSMdotMProvider>();
+		mdotm.ShowBanner(BannerPosition.bottom_center);
+		mdotm.HideBanner();
+		Assert.False(mdotm.IsBannerShowed);
+		mdotm.ShowBanner(BannerPosition.bottom_center);
+		Host.Execute("send MdotMProvider ClickBanner");
+		Assert.False(mdotm.IsBannerShowed);
+
+		IOSSmallRevmobProvider small = new GameObject("SmallRevMobProvider", typeof(IOSSmallRevmobProvider)).GetComponent<IOSSmallRevmobProvider>();
+		small.Initialize(null, new string[] { "local-revmob-id" });
+		Assert.False(small.ShowAd());
+	}
+
+	[Fact]
+	public void InteligentAdSequence_GivesTheNextAdWithEveryWeightZero_AndTheEmptyAdWhenEmpty()
+	{
+		InteligentAdSequence sequence = new InteligentAdSequence();
+		sequence.LoadAdSequence("CB;RM");
+		sequence.UpdateAdWeight("CB", 0f);
+		sequence.UpdateAdWeight("RM", 0f);
+		Ad next = new Ad("");
+		System.Threading.Thread thread = new System.Threading.Thread(() => next = sequence.GetNextAd());
+		thread.IsBackground = true;
+		thread.Start();
+		Assert.True(thread.Join(2000));
+		Assert.Equal("CB", next.Name);
+
+		sequence.LoadAdSequence("");
+		Assert.Equal("", sequence.GetNextAd().Name);
+	}
+
+	[Fact]
 	public void GameCenter_ReportsScoresAndAchievements_AndFindsTheWorldRank()
 	{
 		StartScene(null);
