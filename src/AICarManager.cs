@@ -98,13 +98,13 @@ public class AICarManager : ObstacleManager
 	{
 		Vector3 baseFinishPosition = MovingObjectManager.Instance.BaseFinishPosition;
 		spawnPositions = new Vector3[Road.Instance.LaneNumber];
-		float num = Road.Instance.ExtentMax * 2f;
-		float num2 = num / (float)(spawnPositions.Length * 2);
+		float roadWidth = Road.Instance.ExtentMax * 2f;
+		float halfLaneWidth = roadWidth / (spawnPositions.Length * 2);
 		for (int i = 0; i < spawnPositions.Length; i++)
 		{
-			Vector3 vector = baseFinishPosition;
-			vector.x = (0f - Road.Instance.ExtentMax) + num2 * (float)(1 + i * 2);
-			spawnPositions[i] = vector;
+			Vector3 laneCentre = baseFinishPosition;
+			laneCentre.x = -Road.Instance.ExtentMax + halfLaneWidth * (1 + i * 2);
+			spawnPositions[i] = laneCentre;
 		}
 	}
 
@@ -112,15 +112,15 @@ public class AICarManager : ObstacleManager
 	{
 		if (element != null)
 		{
-			AICar aICar = (AICar)element;
+			AICar aiCar = (AICar)element;
 			if (enableLaneSwitching)
 			{
-				aICar.SetChangeLaneData(currentSpawn, positionIndex);
+				aiCar.SetChangeLaneData(currentSpawn, positionIndex);
 			}
-			Vector3[] array = CreatePath(positionIndex, aICar);
+			Vector3[] path = CreatePath(positionIndex, aiCar);
 			// Speed varies by up to plus or minus speedVariation: base 35 and 0.15 give a value
 			// between 29.75 and 40.25.
-			MovingObjectManager.Instance.LaunchObject(baseObtacleSpeed + UnityEngine.Random.Range((0f - baseObtacleSpeed) * speedVariation, baseObtacleSpeed * speedVariation), element.gameObject, obstacleColliderSize, array[0], array[1], false);
+			MovingObjectManager.Instance.LaunchObject(baseObtacleSpeed + UnityEngine.Random.Range(-baseObtacleSpeed * speedVariation, baseObtacleSpeed * speedVariation), element.gameObject, obstacleColliderSize, path[0], path[1], false);
 		}
 	}
 
@@ -130,17 +130,17 @@ public class AICarManager : ObstacleManager
 	/// </summary>
 	public Vector3[] CreatePath(int positionIndex, AICar aiCar)
 	{
-		Vector3 vector = spawnPositions[positionIndex];
-		Vector3 vector2 = MovingObjectManager.Instance.CreateStartPosition(vector);
+		Vector3 finish = spawnPositions[positionIndex];
+		Vector3 start = MovingObjectManager.Instance.CreateStartPosition(finish);
 		// A zero edge is read as "not found", so the start keeps the height from
 		// CreateStartPosition.
 		if (edge != default(Vector3))
 		{
-			vector2.y = edge.y;
+			start.y = edge.y;
 		}
-		vector2 += (vector2 - vector).normalized * aiCar.Model.renderer.bounds.extents.y;
-		vector += (vector - vector2).normalized * aiCar.Model.renderer.bounds.size.y * Road.Instance.Height / 4f;
-		return new Vector3[2] { vector2, vector };
+		start += (start - finish).normalized * aiCar.Model.renderer.bounds.extents.y;
+		finish += (finish - start).normalized * aiCar.Model.renderer.bounds.size.y * Road.Instance.Height / 4f;
+		return new Vector3[2] { start, finish };
 	}
 
 	/// <summary>
@@ -149,28 +149,28 @@ public class AICarManager : ObstacleManager
 	/// </summary>
 	protected override List<int> CreateSpawnPointList()
 	{
-		int num = 1;
+		int laneCount = 1;
 		if (enableMultilaneSpawns && UnityEngine.Random.Range(0f, 1f) < multiLaneProbability)
 		{
-			num = spawnPositions.Length - 1;
+			laneCount = spawnPositions.Length - 1;
 		}
-		List<int> list = Enumerable.Range(0, spawnPositions.Length).ToList();
-		List<int> list2 = new List<int>();
-		while (num-- > 0)
+		List<int> freeLanes = Enumerable.Range(0, spawnPositions.Length).ToList();
+		List<int> chosenLanes = new List<int>();
+		while (laneCount-- > 0)
 		{
-			int num2 = list[UnityEngine.Random.Range(0, list.Count)];
-			list2.Add(num2);
-			list.Remove(num2);
+			int lane = freeLanes[UnityEngine.Random.Range(0, freeLanes.Count)];
+			chosenLanes.Add(lane);
+			freeLanes.Remove(lane);
 		}
-		return list2;
+		return chosenLanes;
 	}
 
 	/// <summary>
 	/// Multi-lane spawns switch on once the level reaches START and are not switched off here.
 	/// </summary>
-	private void HandleLevelManagerInstanceLevelStateChange(LevelManager.LevelState obj)
+	private void HandleLevelManagerInstanceLevelStateChange(LevelManager.LevelState state)
 	{
-		if (obj == LevelManager.LevelState.START)
+		if (state == LevelManager.LevelState.START)
 		{
 			enableMultilaneSpawns = true;
 		}
