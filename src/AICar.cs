@@ -64,10 +64,10 @@ public class AICar : MovingObjectPhysics
 	{
 		if (collider.name == "collisionTrigger" && IsRunning)
 		{
-			AICar component = collider.transform.parent.GetComponent<AICar>();
-			if (component.transform.position.y > base.transform.position.y && component.Speed < base.Speed && (component.LocalLane == LocalLane || OriginalLane == component.LocalLane))
+			AICar carAhead = collider.transform.parent.GetComponent<AICar>();
+			if (carAhead.transform.position.y > base.transform.position.y && carAhead.Speed < base.Speed && (carAhead.LocalLane == LocalLane || OriginalLane == carAhead.LocalLane))
 			{
-				base.Speed = component.Speed;
+				base.Speed = carAhead.Speed;
 			}
 		}
 	}
@@ -129,15 +129,15 @@ public class AICar : MovingObjectPhysics
 	{
 		if (UnityEngine.Random.Range(0f, 1f) < changeLaneChance)
 		{
-			int num = GetValidTargetLane();
-			if (LocalLane != num)
+			int targetLane = GetValidTargetLane();
+			if (LocalLane != targetLane)
 			{
 				// The lane left becomes OriginalLane, which OnTriggerStay still treats as this car's
 				// lane for slowing down.
 				OriginalLane = LocalLane;
-				LocalLane = num;
-				Vector3[] array = AICarManager.Instance.CreatePath(num, this);
-				ChangePath(array[0], array[1]);
+				LocalLane = targetLane;
+				Vector3[] path = AICarManager.Instance.CreatePath(targetLane, this);
+				ChangePath(path[0], path[1]);
 			}
 		}
 	}
@@ -150,10 +150,10 @@ public class AICar : MovingObjectPhysics
 		spawnList = new List<int>();
 		foreach (MovingObject otherCar in otherCars)
 		{
-			AICar aICar = (AICar)otherCar;
-			if (aICar != null)
+			AICar aiCar = (AICar)otherCar;
+			if (aiCar != null)
 			{
-				spawnList.Add(aICar.LocalLane);
+				spawnList.Add(aiCar.LocalLane);
 			}
 		}
 	}
@@ -165,16 +165,16 @@ public class AICar : MovingObjectPhysics
 	private int GetValidTargetLane()
 	{
 		CreateSpawnList();
-		int num = ((UnityEngine.Random.Range(0, 2) % 2 != 1) ? 1 : (-1));
-		if (!IsLaneEmpty(LocalLane + num))
+		int laneStep = ((UnityEngine.Random.Range(0, 2) % 2 != 1) ? 1 : (-1));
+		if (!IsLaneEmpty(LocalLane + laneStep))
 		{
-			num = -num;
-			if (!IsLaneEmpty(LocalLane + num))
+			laneStep = -laneStep;
+			if (!IsLaneEmpty(LocalLane + laneStep))
 			{
 				return LocalLane;
 			}
 		}
-		return LocalLane + num;
+		return LocalLane + laneStep;
 	}
 
 	/// <summary>
