@@ -111,19 +111,19 @@ public class ObstacleManager : MonoBehaviour
 	/// </summary>
 	protected virtual void MultiplyObjects()
 	{
-		List<GameObject> list = new List<GameObject>();
-		foreach (Transform item in base.transform)
+		List<GameObject> children = new List<GameObject>();
+		foreach (Transform child in base.transform)
 		{
-			list.Add(item.gameObject);
+			children.Add(child.gameObject);
 		}
-		foreach (GameObject original in list)
+		foreach (GameObject original in children)
 		{
 			for (int i = 0; i < additionalObjectsCount; i++)
 			{
-				Transform transform = ((GameObject)UnityEngine.Object.Instantiate(original)).transform;
-				transform.parent = base.transform;
-				transform.localPosition = Vector3.zero;
-				transform.name = original.name + i;
+				Transform clone = ((GameObject)UnityEngine.Object.Instantiate(original)).transform;
+				clone.parent = base.transform;
+				clone.localPosition = Vector3.zero;
+				clone.name = original.name + i;
 			}
 		}
 	}
@@ -134,8 +134,7 @@ public class ObstacleManager : MonoBehaviour
 		elementsAll = GetComponentsInChildren<MovingObject>();
 		// Only elements marked -1 are in the pool at first; all start inactive until launched.
 		elementPool = elementsAll.Where((MovingObject arg) => (arg.spawnThreshold == initialSpawnThresholdValue)).ToList();
-		MovingObject[] array = elementsAll;
-		foreach (MovingObject movingObject in array)
+		foreach (MovingObject movingObject in elementsAll)
 		{
 			movingObject.gameObject.SetActiveRecursively(false);
 		}
@@ -150,7 +149,7 @@ public class ObstacleManager : MonoBehaviour
 				spawnTimer = 0f;
 				// Next gap varies by up to ± spawnIntervalVariationExtent: 100 and 0.1 give 90 to
 				// 110.
-				spawnIntervalCurrent = spawnInterval + UnityEngine.Random.Range((0f - spawnIntervalVariationExtent) * spawnInterval, spawnIntervalVariationExtent * spawnInterval);
+				spawnIntervalCurrent = spawnInterval + UnityEngine.Random.Range(-spawnIntervalVariationExtent * spawnInterval, spawnIntervalVariationExtent * spawnInterval);
 				return true;
 			}
 			spawnTimer += SpawnTimerIncrease();
@@ -204,27 +203,27 @@ public class ObstacleManager : MonoBehaviour
 	protected MovingObject GetRandomFreeElement()
 	{
 		// Elements already picked for the current batch are left out.
-		MovingObject[] array = ((currentSpawn == null) ? elementPool.Where((MovingObject x) => !x.IsRunning).ToArray() : elementPool.Where((MovingObject x) => !x.IsRunning && !currentSpawn.Contains(x)).ToArray());
-		if (array.Length > 0)
+		MovingObject[] freeElements = ((currentSpawn == null) ? elementPool.Where((MovingObject x) => !x.IsRunning).ToArray() : elementPool.Where((MovingObject x) => !x.IsRunning && !currentSpawn.Contains(x)).ToArray());
+		if (freeElements.Length > 0)
 		{
-			return array[UnityEngine.Random.Range(0, array.Length)];
+			return freeElements[UnityEngine.Random.Range(0, freeElements.Length)];
 		}
 		return null;
 	}
 
 	protected virtual List<int> CreateSpawnPointList()
 	{
-		List<int> list = Enumerable.Range(0, spawnPositions.Length).ToList();
+		List<int> freeLanes = Enumerable.Range(0, spawnPositions.Length).ToList();
 		// The upper bound is exclusive, so this uses 1 to Length-1 lanes; with a single spawn
 		// position that is 0 lanes.
-		int num = UnityEngine.Random.Range(1, spawnPositions.Length);
-		List<int> list2 = new List<int>();
-		while (num-- > 0)
+		int laneCount = UnityEngine.Random.Range(1, spawnPositions.Length);
+		List<int> chosenLanes = new List<int>();
+		while (laneCount-- > 0)
 		{
-			int num2 = list[UnityEngine.Random.Range(0, list.Count)];
-			list2.Add(num2);
-			list.Remove(num2);
+			int lane = freeLanes[UnityEngine.Random.Range(0, freeLanes.Count)];
+			chosenLanes.Add(lane);
+			freeLanes.Remove(lane);
 		}
-		return list2;
+		return chosenLanes;
 	}
 }
