@@ -158,8 +158,8 @@ public class MovingObject : StoringMonoBehaviour
 	/// </summary>
 	protected virtual Vector3 CalculateDirection()
 	{
-		float num = Speed - UserCar.Instance.CurrentSpeed;
-		if (num > 0f)
+		float relativeSpeed = Speed - UserCar.Instance.CurrentSpeed;
+		if (relativeSpeed > 0f)
 		{
 			return (base.transform.position - (StartPosition + (StartPosition - FinishPosition).normalized * Road.Instance.Height * 10f)).normalized;
 		}
@@ -168,24 +168,24 @@ public class MovingObject : StoringMonoBehaviour
 
 	protected virtual void ApplyMovement(Vector3 movementDirection)
 	{
-		float num = Speed - UserCar.Instance.CurrentSpeed;
+		float relativeSpeed = Speed - UserCar.Instance.CurrentSpeed;
 		if (scaleObject)
 		{
 			// Far objects move slower on screen: scaleMultiplier 0 with ratio 0.8875 gives 0.1125
 			// of the relative speed.
-			num *= scaleMultiplier * cameraSpeedRatio + (1f - cameraSpeedRatio);
+			relativeSpeed *= scaleMultiplier * cameraSpeedRatio + (1f - cameraSpeedRatio);
 		}
-		base.transform.position -= movementDirection * Time.deltaTime * num;
+		base.transform.position -= movementDirection * Time.deltaTime * relativeSpeed;
 	}
 
 	protected virtual void ScaleObject()
 	{
 		if (scaleObject && model != null)
 		{
-			float num = Mathf.Abs(FinishPosition.y - base.transform.position.y);
+			float distanceToFinish = Mathf.Abs(FinishPosition.y - base.transform.position.y);
 			// 0 at the top of the road up to 1 at the finish line; the final scale blends from
 			// roadScaleRatio to 1.
-			scaleMultiplier = Mathf.Abs(Road.Instance.Height - num) / Road.Instance.Height;
+			scaleMultiplier = Mathf.Abs(Road.Instance.Height - distanceToFinish) / Road.Instance.Height;
 			base.transform.localScale = originalScale * (scaleMultiplier * (1f - roadScaleRatio) + roadScaleRatio);
 		}
 	}
@@ -196,9 +196,9 @@ public class MovingObject : StoringMonoBehaviour
 	/// </summary>
 	private void CheckStopCondition()
 	{
-		float num = Vector3.Distance(base.transform.position, StartPosition);
-		DistanceProgress = num / totalMoveDistance;
-		if (num >= totalMoveDistance)
+		float distanceTravelled = Vector3.Distance(base.transform.position, StartPosition);
+		DistanceProgress = distanceTravelled / totalMoveDistance;
+		if (distanceTravelled >= totalMoveDistance)
 		{
 			End();
 		}

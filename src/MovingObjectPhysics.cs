@@ -47,13 +47,13 @@ public class MovingObjectPhysics : MovingObject
 
 	protected override void ApplyMovement(Vector3 movementDirection)
 	{
-		float num = Speed - UserCar.Instance.CurrentSpeed;
+		float relativeSpeed = Speed - UserCar.Instance.CurrentSpeed;
 		if (scaleObject)
 		{
-			num *= scaleMultiplier * cameraSpeedRatio + (1f - cameraSpeedRatio);
+			relativeSpeed *= scaleMultiplier * cameraSpeedRatio + (1f - cameraSpeedRatio);
 		}
-		velocity.y = (0f - movementDirection.y) * num;
-		velocity.x = (0f - movementDirection.x) * num;
+		velocity.y = -movementDirection.y * relativeSpeed;
+		velocity.x = -movementDirection.x * relativeSpeed;
 		// While changing lane, a fixed sideways speed adds in the direction already taken, so the
 		// car crosses sooner.
 		if (pathChanged)
