@@ -42,14 +42,14 @@ public class FixedObstacleManager : ObstacleManager
 	/// </summary>
 	protected virtual void PopulateWithElements()
 	{
-		Vector3 vector = CreateStartSpawnPosition(0);
-		Vector3 vector2 = spawnPositions[0];
-		Debug.Log(vector + ":" + vector2);
-		vector += Vector3.up * spawnStartDelay;
-		for (int i = 1; vector.y - spawnInterval * (float)i > vector2.y; i++)
+		Vector3 top = CreateStartSpawnPosition(0);
+		Vector3 finish = spawnPositions[0];
+		Debug.Log(top + ":" + finish);
+		top += Vector3.up * spawnStartDelay;
+		for (int i = 1; top.y - spawnInterval * i > finish.y; i++)
 		{
 			MovingObject randomFreeElement = GetRandomFreeElement();
-			Vector3 startPosition = vector - Vector3.up * spawnInterval * (float)i;
+			Vector3 startPosition = top - Vector3.up * spawnInterval * i;
 			Debug.Log(randomFreeElement == null);
 			// A place is left empty when the pool has no free element.
 			if (randomFreeElement != null)
