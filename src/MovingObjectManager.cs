@@ -67,7 +67,7 @@ public class MovingObjectManager : MonoBehaviour
 	{
 		// The road centre is taken as y 0: height 200 gives a start at 100 and a finish at -100.
 		baseStartPosition.y = Road.Instance.Height / 2f;
-		baseFinishPosition.y = (0f - Road.Instance.Height) / 2f;
+		baseFinishPosition.y = -Road.Instance.Height / 2f;
 	}
 
 	public void LaunchObjectAtRandom(float speed, GameObject gameObject, Vector3 size)
@@ -135,7 +135,7 @@ public class MovingObjectManager : MonoBehaviour
 
 	private Vector3 CreateRandomFinishPosition()
 	{
-		float x = UnityEngine.Random.Range(0f - Road.Instance.ExtentMax, Road.Instance.ExtentMax);
+		float x = UnityEngine.Random.Range(-Road.Instance.ExtentMax, Road.Instance.ExtentMax);
 		return baseFinishPosition + Vector3.right * x;
 	}
 }

@@ -14,6 +14,6 @@ public class PlayerScore : Label
 
 	void HandleGameOver ()
     {
-		spriteFont.text = string.Format(message, (int)LevelManager.Instance.Points);
+		spriteFont.text = string.Format(message, LevelManager.Instance.Points);
 	}
 }

@@ -43,7 +43,7 @@ public class PositionBasedChange : StoringMonoBehaviour
 		// 30 gives an offset of 1, that is 25 degrees of yaw and a shift of one times position.
 		float positionOffset = transform.position.x / frameSwitchStepCurrent / steps;
 		
-		float angleOffset = (float)positionOffset * angle;
+		float angleOffset = positionOffset * angle;
 		
 		Vector3 rotation = transform.localRotation.eulerAngles;
 		rotation.y = angleOffset;

@@ -11,7 +11,7 @@ public class SideroadTabManager : RoadsideObjectManager
 	{
 		// Matches once per multiple of pointThreshold (1000, 2000, …); counter then moves on to
 		// the next multiple.
-		if ((int)LevelManager.Instance.Points / pointThreshold == counter) {
+		if (LevelManager.Instance.Points / pointThreshold == counter) {
 			counter++;
 			RoadsideObjectManager.Instance.ResetTimer ();
 			return true;
