@@ -27,8 +27,7 @@ public class EnablePartsOnInit : MonoBehaviour
 	private void ChangeState()
 	{
 		bool state = EnableCondition();
-		GameObject[] array = conditionalGameObjects;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject gameObject in conditionalGameObjects)
 		{
 			ChangeObjectState(gameObject, state);
 		}
@@ -53,11 +52,11 @@ public class EnablePartsOnInit : MonoBehaviour
 		gameObject.SetActiveRecursively(state);
 		if (state)
 		{
-			exSpriteFont component = gameObject.GetComponent<exSpriteFont>();
-			if (component != null)
+			exSpriteFont spriteFont = gameObject.GetComponent<exSpriteFont>();
+			if (spriteFont != null)
 			{
 				// counter has already been increased, so this shows the threshold just reached.
-				component.text = ((counter - 1) * pointThreshold).ToString();
+				spriteFont.text = ((counter - 1) * pointThreshold).ToString();
 			}
 		}
 	}

@@ -30,12 +30,12 @@ public class PowerupObstacleManager : ObstacleManager
 
 	protected override List<int> CreateSpawnPointList ()
 	{
-		List<int> l = new List<int> ();
+		List<int> chosenLanes = new List<int> ();
 
 		// Exactly one random lane per spawn. The upper bound of the int overload of Random.Range
 		// is exclusive.
-		l.Add (Random.Range (0, spawnPositions.Length));
+		chosenLanes.Add (Random.Range (0, spawnPositions.Length));
 
-		return l;
+		return chosenLanes;
 	}
 }
