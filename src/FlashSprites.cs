@@ -55,13 +55,13 @@ public class FlashSprites : MonoBehaviour
         }
     }
 
-	void CountdownChange(int val) 
+	void CountdownChange(int countdownValue) 
 	{
-		if(val == countdownActivationValue)
+		if(countdownValue == countdownActivationValue)
 		{
 			StartCoroutine("FlashColor");
 		}
-		if(val == countdownDisableValue)
+		if(countdownValue == countdownDisableValue)
 		{
 			HandleButtonPressed();
 		}

@@ -35,7 +35,7 @@ public class HitPoints : MonoBehaviour {
         }
     }
 
-    private void HandleLevelManagerInstanceLifeChange (int obj)
+    private void HandleLevelManagerInstanceLifeChange (int lives)
     {
         // Cast to float so the division isn't integer division; 2 lives of 4 gives 0.5 rather than
         // 0.

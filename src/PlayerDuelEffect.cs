@@ -12,7 +12,7 @@ public class PlayerDuelEffect : MonoBehaviour {
 	/// <summary>
 	/// vector to revirt position
 	/// </summary>
-	private Vector3 vec1;
+	private Vector3 restartPosition;
 	
 
 	/// <summary>
@@ -22,7 +22,7 @@ public class PlayerDuelEffect : MonoBehaviour {
 	{
 		effect = this.transform;
 		effect.localPosition = new Vector3(-95,effect.localPosition.y,effect.localPosition.z);
-		vec1 = effect.localPosition;
+		restartPosition = effect.localPosition;
 	}
 	
 	/// <summary>
@@ -35,7 +35,7 @@ public class PlayerDuelEffect : MonoBehaviour {
 		if(effect.localPosition.x < 95)
 		effect.Translate(Vector3.right * Time.deltaTime*90);
 		else
-			effect.localPosition = vec1;
+			effect.localPosition = restartPosition;
 		
 	}
 	

@@ -307,10 +307,10 @@ public class UserCar : StoringMonoBehaviour
         Physics.IgnoreLayerCollision(playerLayer, obstacleLayer, state);
     }
 
-    private void HandleAiCarCarExploded(AICar obj)
+    private void HandleAiCarCarExploded(AICar aiCar)
     {
         // An exploding car never sends a collision exit, so the state is reset here.
-        obj.CarExploded -= HandleAiCarCarExploded;
+        aiCar.CarExploded -= HandleAiCarCarExploded;
 
         ResetCarAfterCollision();
         OnCarCollisionExit(null);
