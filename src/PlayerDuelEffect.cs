@@ -10,7 +10,7 @@ public class PlayerDuelEffect : MonoBehaviour {
 	/// </summary>
 	private Transform effect;
 	/// <summary>
-	/// vector to revirt position
+	/// position the sweep goes back to
 	/// </summary>
 	private Vector3 restartPosition;
 	

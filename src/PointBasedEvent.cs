@@ -25,14 +25,14 @@ public class PointBasedEvent : MonoBehaviour
 		// Fires at most once per frame. With start 0 and interval 1000, the first event comes at
 		// 1000 points; the interval then grows to 1200, so the next comes at 2400.
 		if ((LevelManager.Instance.Points - pointStartThreshold) / pointInterval > lastValue) {
-			OnPontThresholdReached ();
+			OnPointThresholdReached ();
 
 			lastValue++;
 			pointInterval = (int)(pointInterval * pointIntervalIncreaseMultiplier);
 		}
 	}
 
-	private void OnPontThresholdReached ()
+	private void OnPointThresholdReached ()
 	{
 		if (PointThresholdReached != null)
 			PointThresholdReached ();

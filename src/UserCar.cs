@@ -39,7 +39,7 @@ public class UserCar : StoringMonoBehaviour
     public event Action<Collision> CarCollisionExit;
     public event Action CarExplosion;
 
-    #region Insoector values
+    #region Inspector values
 
     public float turningSpeedModifier = 35f;
     public float turningGraphicsModifier = 20f;
