@@ -95,7 +95,7 @@ public class ObstacleManager : MonoBehaviour
 		if (spawnThresholds.Length > nextSpawnThreshold && spawnThresholds[nextSpawnThreshold] <= distanceTotal)
 		{
 			Debug.Log("Adding " + nextSpawnThreshold + ":" + distanceTotal + ":" + base.gameObject.name + ":" + spawnThresholds[nextSpawnThreshold]);
-			elementPool.AddRange(elementsAll.Where((MovingObject arg) => arg.spawnThreshold == nextSpawnThreshold));
+			elementPool.AddRange(elementsAll.Where((MovingObject element) => element.spawnThreshold == nextSpawnThreshold));
 			nextSpawnThreshold++;
 		}
 	}
@@ -133,7 +133,7 @@ public class ObstacleManager : MonoBehaviour
 		MultiplyObjects();
 		elementsAll = GetComponentsInChildren<MovingObject>();
 		// Only elements marked -1 are in the pool at first; all start inactive until launched.
-		elementPool = elementsAll.Where((MovingObject arg) => (arg.spawnThreshold == initialSpawnThresholdValue)).ToList();
+		elementPool = elementsAll.Where((MovingObject element) => (element.spawnThreshold == initialSpawnThresholdValue)).ToList();
 		foreach (MovingObject movingObject in elementsAll)
 		{
 			movingObject.gameObject.SetActiveRecursively(false);
