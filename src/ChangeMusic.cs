@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class ChangeMusic : SwitchButtonCommand
 {
-	protected override void HandleButtonStateChange (bool obj)
+	protected override void HandleButtonStateChange (bool isOn)
 	{
-		base.HandleButtonStateChange (obj);
-		AudioManager.Instance.MusicVolume = Util.BoolToInt(obj);
+		base.HandleButtonStateChange (isOn);
+		AudioManager.Instance.MusicVolume = Util.BoolToInt(isOn);
 	}
 }

@@ -6,9 +6,9 @@ using UnityEngine;
 public class ChangePause : SwitchButtonCommand
 {
 	public GameObject RestartButtonInPD;
-	protected override void HandleButtonStateChange (bool obj)
+	protected override void HandleButtonStateChange (bool isOn)
 	{
-		if (obj)
+		if (isOn)
 		{
 			Time.timeScale = 0;
 			AudioManager.Instance.Pause();

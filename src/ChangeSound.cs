@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class ChangeSound : SwitchButtonCommand
 {
-	protected override void HandleButtonStateChange (bool obj)
+	protected override void HandleButtonStateChange (bool isOn)
 	{
-		base.HandleButtonStateChange (obj);
-		AudioManager.Instance.SoundVolume = Util.BoolToInt(obj);
+		base.HandleButtonStateChange (isOn);
+		AudioManager.Instance.SoundVolume = Util.BoolToInt(isOn);
 	}
 }

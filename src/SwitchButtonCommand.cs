@@ -13,7 +13,7 @@ public class SwitchButtonCommand : MonoBehaviour
 		button.StateChange += HandleButtonStateChange;
 	}
 
-	protected virtual void HandleButtonStateChange (bool obj)
+	protected virtual void HandleButtonStateChange (bool isOn)
 	{
 	}
 }
