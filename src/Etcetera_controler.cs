@@ -73,12 +73,12 @@ public class Etcetera_controler : MonoBehaviour
 
 	}
 	
-	private void HandleEtceteraManageralertButtonClicked (string obj)
+	private void HandleEtceteraManageralertButtonClicked (string buttonTitle)
 	{
 
 				
 		// Any press other than "Wait" or "Update Now" sets this flag, including buy presses.
-		if((obj != "Wait") && (obj != "Update Now") )
+		if((buttonTitle != "Wait") && (buttonTitle != "Update Now") )
 		{
 			PlayerPrefs.SetInt("DO_NOT_OPEN_REVMOB", 1);
 		}
@@ -90,7 +90,7 @@ public class Etcetera_controler : MonoBehaviour
 		//-----------------OBSLUGA PLAYERDUEL
 		if(WhichModeIsBuy == "PlayerDuel")
 		{
-			if(obj == "YES")
+			if(buttonTitle == "YES")
 			{
 				PlayerPrefs.SetInt("DashboardIsOpen",1);
 				PlayerPrefs.SetString("TestPDpushRecived","c");
@@ -116,7 +116,7 @@ public class Etcetera_controler : MonoBehaviour
 		//-------------------------------OBSLUGA KUPOWANIA
 		{
 			//jezeli Buy mozemy kupic
-			if(obj == CurrLang[0])
+			if(buttonTitle == CurrLang[0])
 			{
 				if(WhichModeIsBuy == "kids")
 				{
