@@ -6,7 +6,7 @@ using UnityEngine;
 public class ChangeTextForDeluxe : MonoBehaviour {
 	
 	private static ChangeTextForDeluxe instance;
-	private GameObject obj;
+	private GameObject labelObject;
 	private Color color;
 	
 
@@ -32,7 +32,7 @@ public class ChangeTextForDeluxe : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		obj = this.gameObject;
+		labelObject = this.gameObject;
 		color = Color.white;
 		ChangeText();
 	}
@@ -46,13 +46,13 @@ public class ChangeTextForDeluxe : MonoBehaviour {
 		// the smaller 0.40 scale fits the longer label.
 		if(PlayerPrefs.GetInt("BuyDeluxeMode",0) == 1 || ShopManager.Instance.IsItemBought("Delux"))//kupione
 		{
-			obj.transform.localScale = new Vector3(0.40f,0.40f,1);
-			obj.GetComponent<exSpriteFont>().text = "Get a Free Game";
+			labelObject.transform.localScale = new Vector3(0.40f,0.40f,1);
+			labelObject.GetComponent<exSpriteFont>().text = "Get a Free Game";
 		}
 		else
 		{
-			obj.transform.localScale = new Vector3(0.65f,0.65f,1);
-			obj.GetComponent<exSpriteFont>().text = "DELUXE";
+			labelObject.transform.localScale = new Vector3(0.65f,0.65f,1);
+			labelObject.GetComponent<exSpriteFont>().text = "DELUXE";
 		}
 	}
 	
