@@ -63,11 +63,11 @@ public class CorneredElement : StoringMonoBehaviour
 	{
 		// First throws if no camera carries cameraTag.
 		Camera camera = Camera.allCameras.First(x =>x.gameObject.tag == cameraTag);
-		float cameraPositionY = camera.orthographicSize;
+		float halfHeight = camera.orthographicSize;
 		float aspect = (float)Screen.width/(float)Screen.height;
 		// Full view width: orthographic size 5 at aspect 1.5 gives 15, so the half width used
 		// below is 7.5.
-		float cameraPositionX = cameraPositionY * 2 * aspect;
+		float viewWidth = halfHeight * 2 * aspect;
 		Vector3 newPosition = camera.transform.position;
 		float signX = 1;
 		float signY = 1;
@@ -92,10 +92,10 @@ public class CorneredElement : StoringMonoBehaviour
 		}
 		// Margins are fractions of the half height for x and of the full width for y, not of their
 		// own axis.
-		Vector2 m = new Vector2(cameraPositionY * margin.x, cameraPositionX * margin.y);
+		Vector2 worldMargin = new Vector2(halfHeight * margin.x, viewWidth * margin.y);
 		if (axisY)
 		{
-			newPosition.y += signY * (cameraPositionY - (bounds.size.y / 2 + m.y));
+			newPosition.y += signY * (halfHeight - (bounds.size.y / 2 + worldMargin.y));
 		}
 		else
 		{
@@ -104,7 +104,7 @@ public class CorneredElement : StoringMonoBehaviour
 
 		if (axisX)
 		{
-			newPosition.x += signX * (cameraPositionX / 2 - (bounds.size.x / 2 + m.x));
+			newPosition.x += signX * (viewWidth / 2 - (bounds.size.x / 2 + worldMargin.x));
 		}
 		else
 		{
