@@ -35,7 +35,7 @@ public class LoadLevel : DelayButtonCommand
 			// before leaving.
 			if (PlayerPrefs.GetInt("ModePlayed", 0) == 3)//baby mode:
 			{
-				PluginManager.ReportScore((int)LevelManager.Instance.Points, "leaderboardID_Baby");
+				PluginManager.ReportScore(LevelManager.Instance.Points, "leaderboardID_Baby");
 			}
 			OnLevelLoading();
 			Application.LoadLevel(levelName);
