@@ -8,43 +8,43 @@ public class SetSizeOnDevice : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		float FinalSize;
+		float sideRatio;
 
-		float HeightCam = Screen.height;
-		float WidthCam  = Screen.width;
+		float screenHeight = Screen.height;
+		float screenWidth  = Screen.width;
 		
-		GameObject pnt = this.gameObject;
+		GameObject popup = this.gameObject;
 		
 		#if UNITY_EDITOR
-		if(WidthCam < HeightCam)
-			FinalSize = WidthCam/HeightCam;
+		if(screenWidth < screenHeight)
+			sideRatio = screenWidth/screenHeight;
 		else
-			FinalSize = HeightCam/WidthCam;
+			sideRatio = screenHeight/screenWidth;
 		#endif
 		
 		#if UNITY_ANDROID
-		if(WidthCam < HeightCam)
-			FinalSize = WidthCam/HeightCam;
+		if(screenWidth < screenHeight)
+			sideRatio = screenWidth/screenHeight;
 		else
-			FinalSize = HeightCam/WidthCam;
+			sideRatio = screenHeight/screenWidth;
 		#else
-		if(WidthCam < HeightCam)
-			FinalSize = WidthCam/HeightCam;
+		if(screenWidth < screenHeight)
+			sideRatio = screenWidth/screenHeight;
 		else
-			FinalSize = HeightCam/WidthCam;
+			sideRatio = screenHeight/screenWidth;
 		#endif
 		
-		if(FinalSize<0.58f)//320 480
+		if(sideRatio<0.58f)//320 480
 		{
-			pnt.transform.localScale = new Vector3( 0.75f , pnt.transform.localScale.y,pnt.transform.localScale.z);
+			popup.transform.localScale = new Vector3( 0.75f , popup.transform.localScale.y,popup.transform.localScale.z);
 		}
-		else if(FinalSize<0.68f)// 640*960 ipad
+		else if(sideRatio<0.68f)// 640*960 ipad
 		{
-			pnt.transform.localScale = new Vector3( 0.89f , pnt.transform.localScale.y,pnt.transform.localScale.z);
+			popup.transform.localScale = new Vector3( 0.89f , popup.transform.localScale.y,popup.transform.localScale.z);
 		}
 		else
 		{
-			pnt.transform.localScale = new Vector3( 1f , pnt.transform.localScale.y , pnt.transform.localScale.z);
+			popup.transform.localScale = new Vector3( 1f , popup.transform.localScale.y , popup.transform.localScale.z);
 		}
 	}
 	
