@@ -70,20 +70,20 @@ public class CorneredElements : CorneredElement
 			}
 			else
 			{
-				float dim;
+				float step;
 				if (direction == ElementsDirection.down || direction == ElementsDirection.up)
 				{
 					// Example: heights 2 and 4 with gap 0.5 give a step of 1 + 2 + 0.5 = 3.5.
-					dim = CalcualteObjectBounds(elementsGroup[i]).size.y / 2;
-					dim += CalcualteObjectBounds(elementsGroup[i - 1]).size.y / 2;
+					step = CalcualteObjectBounds(elementsGroup[i]).size.y / 2;
+					step += CalcualteObjectBounds(elementsGroup[i - 1]).size.y / 2;
 				}
 				else
 				{
-					dim = CalcualteObjectBounds(elementsGroup[i]).size.x / 2;
-					dim += CalcualteObjectBounds(elementsGroup[i - 1]).size.x / 2;
+					step = CalcualteObjectBounds(elementsGroup[i]).size.x / 2;
+					step += CalcualteObjectBounds(elementsGroup[i - 1]).size.x / 2;
 				}
-				dim += distanceBetweenElements;
-				elementsGroup[i].transform.localPosition = elementsGroup[i-1].transform.localPosition + directionVector * dim;
+				step += distanceBetweenElements;
+				elementsGroup[i].transform.localPosition = elementsGroup[i-1].transform.localPosition + directionVector * step;
 			}
 		}
 	}
