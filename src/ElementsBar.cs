@@ -74,8 +74,8 @@ public class ElementsBar : MonoBehaviour
             // Creates copies of the first child renderer until the count matches.
             for (int i = 0; i < elementCount - elementLength; i++)
             {
-                var newRend = (GameObject)Instantiate(original.gameObject);
-                newRend.transform.parent = transform;
+                var copy = (GameObject)Instantiate(original.gameObject);
+                copy.transform.parent = transform;
             }
         }
         else
