@@ -81,7 +81,7 @@ public class AndroidAdMobProvider : MonoBehaviour, IAdsProvider
 	/// The message text is unused. The flag is cleared before the event, so handlers see
 	/// IsBannerShowed as false.
 	/// </summary>
-	void ShowBannerFail(string text){
+	void ShowBannerFail(string error){
 
 		isBannerShow = false;
 		OnBannerNotShown();
@@ -159,26 +159,26 @@ public class AndroidAdMobProvider : MonoBehaviour, IAdsProvider
 		// ShowBannerFail.
 		isBannerShow = true;
 		
-		AdMobAndroidAd siza;
+		AdMobAndroidAd bannerSize;
 		
 		if(PluginManager.GetLocalParameter("isLandscape") == "YES"){
-			siza = AdMobAndroidAd.BANNER;
+			bannerSize = AdMobAndroidAd.BANNER;
 		}else{
-			siza = AdMobAndroidAd.BANNER;
+			bannerSize = AdMobAndroidAd.BANNER;
 		}
 		
 		if(bannerPosition == BannerPosition.bottom_center){
-			AdMobAndroid.createBanner(siza, AdMobAdPlacement.BOTTOM_CENTER);
+			AdMobAndroid.createBanner(bannerSize, AdMobAdPlacement.BOTTOM_CENTER);
 		}else if(bannerPosition == BannerPosition.bottom_left){
-			AdMobAndroid.createBanner(siza, AdMobAdPlacement.BOTTOM_LEFT);
+			AdMobAndroid.createBanner(bannerSize, AdMobAdPlacement.BOTTOM_LEFT);
 		}else if(bannerPosition == BannerPosition.bottom_right){
-			AdMobAndroid.createBanner(siza, AdMobAdPlacement.BOTTOM_RIGHT);
+			AdMobAndroid.createBanner(bannerSize, AdMobAdPlacement.BOTTOM_RIGHT);
 		}else if(bannerPosition == BannerPosition.up_center){
-			AdMobAndroid.createBanner(siza, AdMobAdPlacement.TOP_CENTER);
+			AdMobAndroid.createBanner(bannerSize, AdMobAdPlacement.TOP_CENTER);
 		}else if(bannerPosition == BannerPosition.up_left){
-			AdMobAndroid.createBanner(siza, AdMobAdPlacement.TOP_LEFT);
+			AdMobAndroid.createBanner(bannerSize, AdMobAdPlacement.TOP_LEFT);
 		}else if(bannerPosition == BannerPosition.up_right){
-			AdMobAndroid.createBanner(siza, AdMobAdPlacement.TOP_RIGHT);
+			AdMobAndroid.createBanner(bannerSize, AdMobAdPlacement.TOP_RIGHT);
 		}
 	
 		return true;
