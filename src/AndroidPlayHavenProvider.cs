@@ -119,13 +119,13 @@ public class AndroidPlayHavenProvider : MonoBehaviour, IAdsProvider
       // Both the ad and more-games requesters report through these shared manager events, so an
       // error or a dismiss from either one clears isAdShow and raises the same ad events. A
       // more-games page that closes raises EndOfAdEvent.
-      manager.OnErrorContentRequest += delegate(int requesrId, PlayHaven.Error error)
+      manager.OnErrorContentRequest += delegate(int requestId, PlayHaven.Error error)
         {
           isAdShow = false;
           Logger.Log("PlayHaven Ad Error");
           OnAdFail();
         };
-      manager.OnDismissContent += delegate(int requesrId, DismissType dismissType)
+      manager.OnDismissContent += delegate(int requestId, DismissType dismissType)
         {
           isAdShow = false;
           Logger.Log("PlayHaven DismissContent in type=" + dismissType);
@@ -138,11 +138,10 @@ public class AndroidPlayHavenProvider : MonoBehaviour, IAdsProvider
             OnEndOfAd();
           }
         };
-      RequestCompletedHandler hAndler = delegate(int requesrId)
+      manager.OnRequestCompleted += delegate(int requestId)
         {
           Logger.Log("PlayHaven RequestCompleted");
         };
-      manager.OnRequestCompleted += hAndler;
       Logger.Log("Finish Playhaven Initialization");
     }
 
