@@ -127,10 +127,10 @@ public class AndroidGPSProvider : MonoBehaviour
             }
         }
 
-        OnGetWorldRankSucesfull(rankInString + "");
+        OnGetWorldRankSucesfull(rankInString);
     }
 
-    void FailToReciveWorldRank(string error,string error2)
+    void FailToReciveWorldRank(string leaderboardId, string error)
     {
         Debug.Log("FailToReciveWorldRank");
         OnGetWorldRankFail();
@@ -143,7 +143,7 @@ public class AndroidGPSProvider : MonoBehaviour
 		loginInProgress = false;
     }
 
-    void serviceReadyHandler(string param)
+    void serviceReadyHandler(string playerId)
     {
 		Logger.Log("Service is ready ");
 		loginInProgress = false;
