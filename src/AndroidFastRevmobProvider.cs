@@ -163,14 +163,14 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 		// In the editor revmob stays null, so ShowAd(small) and ShowMoreGames return false there.
 		if ( !Application.isEditor )
 		{
-			AndroidRevmobProvider[] revmobProvider = (AndroidRevmobProvider[])FindObjectsOfType( typeof(AndroidRevmobProvider) );
-			if ( revmobProvider.Length <= 0 )
+			AndroidRevmobProvider[] revmobProviders = (AndroidRevmobProvider[])FindObjectsOfType( typeof(AndroidRevmobProvider) );
+			if ( revmobProviders.Length <= 0 )
 			{
 				Logger.Log( "WARNING!!! There is no revmobProvider on scene create one before init FastRevMob" );
 			}
 			else
 			{
-				revmob = revmobProvider[0].GetRevMobInstance();
+				revmob = revmobProviders[0].GetRevMobInstance();
 			}
 		}
 	
