@@ -237,14 +237,14 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 		}
 		else if ( Screen.width > Screen.height )
 		{
-			H =( (float)Screen.height )/ ( (float)Screen.width) ;
+			H = (float)Screen.height / Screen.width;
 			if ( H <0.5f )
 				H = 0.5f;
 			W = 1;
 		}
 		else
 		{
-			W = (float)Screen.width / (float)Screen.height ; 
+			W = (float)Screen.width / Screen.height;
 			if ( W < 0.5f )
 				W = 0.5f;
 			H = 1;
@@ -358,7 +358,7 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 				LoadAd();
 			}
 			
-			GUI.DrawTextureWithTexCoords( new Rect( 0, 0, (float)Screen.width, (float)Screen.height ), RevMobTex, TexCords );
+			GUI.DrawTextureWithTexCoords( new Rect( 0, 0, Screen.width, Screen.height ), RevMobTex, TexCords );
 			GUI.DrawTexture(CrossPos, RevMobCross);
 			// The cross button is checked first so a tap on it closes the ad without also
 			// triggering the full-screen link button below.
