@@ -769,7 +769,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		GameObject GOChartBoostProvider = new GameObject("ChartBoostProivider", typeof(AndroidChartBoostProvider));
 		// providerKey["CB"] and the other indexed codes throw KeyNotFoundException unless
 		// ParsePlist added them. This relies on ParsePlist having succeeded.
-		adsProviders.Add("CB", GOChartBoostProvider.GetComponent<AndroidChartBoostProvider>() as IAdsProvider);
+		adsProviders.Add("CB", GOChartBoostProvider.GetComponent<AndroidChartBoostProvider>());
 		adsProviders["CB"].Initialize(this.transform, providerKey["CB"]);
 		adsProviders["CB"].EndOfAdEvent += new AdAction(EndOfAd);
 		adsProviders["CB"].AdFailEvent += new AdAction(AdFail);
@@ -778,7 +778,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		
 		Logger.Log("InitProviders: AndroidPlayHavenProvider");
 		GameObject GOPlayHavenProvider = new GameObject("PlayHavenProivider", typeof(AndroidPlayHavenProvider));
-		adsProviders.Add("PH", GOPlayHavenProvider.GetComponent<AndroidPlayHavenProvider>() as IAdsProvider);
+		adsProviders.Add("PH", GOPlayHavenProvider.GetComponent<AndroidPlayHavenProvider>());
 		adsProviders["PH"].Initialize(this.transform, providerKey["PH"]);
 		adsProviders["PH"].EndOfAdEvent += new AdAction(EndOfAd);
 		adsProviders["PH"].AdFailEvent += new AdAction(AdFail);
@@ -786,7 +786,7 @@ public class AndroidPluginManager : PlatformPluginManager
 
 		Logger.Log("InitProviders: AndroidRevmobProvider");
 		GameObject GORevMobProvider = new GameObject("RevMobProvider", typeof(AndroidRevmobProvider));
-		adsProviders.Add("RM", GORevMobProvider.GetComponent<AndroidRevmobProvider>() as IAdsProvider);
+		adsProviders.Add("RM", GORevMobProvider.GetComponent<AndroidRevmobProvider>());
 		adsProviders["RM"].Initialize(this.transform, providerKey["RM"]);
 		adsProviders["RM"].EndOfAdEvent += new AdAction(EndOfAd);
 		adsProviders["RM"].AdFailEvent += new AdAction(AdFail);
@@ -797,14 +797,14 @@ public class AndroidPluginManager : PlatformPluginManager
 
 		Logger.Log("InitProviders: SmallRevMobProvider");
 		GameObject GOSMallRevMobProvider = new GameObject("SmallRevMobProvider", typeof(IOSSmallRevmobProvider));
-		adsProviders.Add("rm", GOSMallRevMobProvider.GetComponent<IOSSmallRevmobProvider>() as IAdsProvider);
+		adsProviders.Add("rm", GOSMallRevMobProvider.GetComponent<IOSSmallRevmobProvider>());
 		// This provider reuses the RM key and subscribes to no events, so its ads never report an
 		// end or a failure here.
 		adsProviders["rm"].Initialize(this.transform, providerKey["RM"]);
 
 		Logger.Log("InitProviders: FastRevMobProvider");
 		GameObject GOFastRevMobProvider = new GameObject("FastRevMobProvider", typeof(AndroidFastRevmobProvider));
-		adsProviders.Add("FRM", GOFastRevMobProvider.GetComponent<AndroidFastRevmobProvider>() as IAdsProvider);
+		adsProviders.Add("FRM", GOFastRevMobProvider.GetComponent<AndroidFastRevmobProvider>());
 		adsProviders["FRM"].Initialize(this.transform, null);
 		adsProviders["FRM"].EndOfAdEvent += new AdAction(EndOfAd);
 		adsProviders["FRM"].FalseBackFromBackgroundEvent += new AdAction(BlockBackFromBackground);
@@ -818,7 +818,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		if(providerKey["MM"][0] != string.Empty && providerKey["MM"][1] != string.Empty)
 		{
 			GameObject GOMdotMProvider = new GameObject("MdotMProvider", typeof(AndroidMdotMProvider));
-			adsProviders.Add("MM", GOMdotMProvider.GetComponent<AndroidMdotMProvider>() as IAdsProvider);
+			adsProviders.Add("MM", GOMdotMProvider.GetComponent<AndroidMdotMProvider>());
 			adsProviders["MM"].Initialize(this.transform, providerKey["MM"]);
 			adsProviders["MM"].EndOfAdEvent += new AdAction(EndOfAd);
 			adsProviders["MM"].AdFailEvent += new AdAction(AdFail);
@@ -830,7 +830,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		
 		Logger.Log("InitProviders: AndroidLinkPopupProvider");
 		GameObject GOLinkPopupProvider = new GameObject("LinkPopupProvider", typeof(AndroidLinkPopupProvider));
-		adsProviders.Add("LinkPopup", GOLinkPopupProvider.GetComponent<AndroidLinkPopupProvider>() as IAdsProvider);
+		adsProviders.Add("LinkPopup", GOLinkPopupProvider.GetComponent<AndroidLinkPopupProvider>());
 		adsProviders["LinkPopup"].Initialize(this.transform, null);
 		adsProviders["LinkPopup"].EndOfAdEvent += new AdAction(EndOfAd);
 		adsProviders["LinkPopup"].FalseBackFromBackgroundEvent += new AdAction(BlockBackFromBackground);
@@ -839,7 +839,7 @@ public class AndroidPluginManager : PlatformPluginManager
 
 		Logger.Log("InitProviders: EverbadgeProvider");
 		GameObject GOEverbadgeProvider = new GameObject("EverbadgeProvider", typeof(AndroidEverbadgeProvider));
-		adsProviders.Add("EB", GOEverbadgeProvider.GetComponent<AndroidEverbadgeProvider>() as IAdsProvider);
+		adsProviders.Add("EB", GOEverbadgeProvider.GetComponent<AndroidEverbadgeProvider>());
 		adsProviders["EB"].Initialize(this.transform, providerKey["EB"]);
 		adsProviders["EB"].EndOfAdEvent += new AdAction(EndOfAd);
 		adsProviders["EB"].FalseBackFromBackgroundEvent += new AdAction(BlockBackFromBackground);
@@ -847,7 +847,7 @@ public class AndroidPluginManager : PlatformPluginManager
 
 		Logger.Log("InitProviders: AndroidAdMobProvider");
 		GameObject GOAdMobProvider = new GameObject("AdMobAdsProvider", typeof(AndroidAdMobProvider));
-		adsProviders.Add("AdMob", GOAdMobProvider.GetComponent<AndroidAdMobProvider>() as IAdsProvider);
+		adsProviders.Add("AdMob", GOAdMobProvider.GetComponent<AndroidAdMobProvider>());
 		adsProviders["AdMob"].Initialize(this.transform, providerKey["AdMob"]);
 		adsProviders["AdMob"].BannerIsNotShownEvent += new AdAction(OnBannerIsNotShown);
 		adsProviders["AdMob"].BannerHideEvent += new AdAction(OnBannerHide);
@@ -858,7 +858,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		if(providerKey["MP"][0] != string.Empty && providerKey["MP"][1] != string.Empty)
 		{
 			GameObject GOMopubProvider = new GameObject("AndroidMopubProvider", typeof(AndroidMopubProvider));
-			adsProviders.Add("MP", GOMopubProvider.GetComponent<AndroidMopubProvider>() as IAdsProvider);
+			adsProviders.Add("MP", GOMopubProvider.GetComponent<AndroidMopubProvider>());
 			adsProviders["MP"].Initialize(this.transform, providerKey["MP"]);
 			adsProviders["MP"].BannerIsNotShownEvent += new AdAction(OnBannerIsNotShown);
 			adsProviders["MP"].BannerHideEvent += new AdAction(OnBannerHide);
@@ -869,7 +869,7 @@ public class AndroidPluginManager : PlatformPluginManager
 
 		Logger.Log("InitProviders: AdBuddiz");
 		GameObject GOAdBuddizProvider = new GameObject("AndroidAdbuddizProvider", typeof(AndroidAdbuddizProvider));
-		adsProviders.Add("AB", GOAdBuddizProvider.GetComponent<AndroidAdbuddizProvider>() as IAdsProvider);
+		adsProviders.Add("AB", GOAdBuddizProvider.GetComponent<AndroidAdbuddizProvider>());
 		adsProviders["AB"].Initialize(this.transform, null);
 		adsProviders["AB"].EndOfAdEvent += new AdAction(EndOfAd);
 		adsProviders["AB"].EndOfMoreGamesEvent += new AdAction(EndOfMoreGames);
@@ -880,7 +880,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		if(providerKey["AL"][0] != string.Empty)
 		{
 			GameObject GOAppLovinProvider = new GameObject("AppLovinProvider", typeof(AndroidAppLovinProvider));
-			adsProviders.Add("AL", GOAppLovinProvider.GetComponent<AndroidAppLovinProvider>() as IAdsProvider);
+			adsProviders.Add("AL", GOAppLovinProvider.GetComponent<AndroidAppLovinProvider>());
 			adsProviders["AL"].Initialize(this.transform, providerKey["AL"]);
 			adsProviders["AL"].EndOfAdEvent += new AdAction(EndOfAd);
 			adsProviders["AL"].AdFailEvent += new AdAction(AdFail);
