@@ -796,8 +796,8 @@ public class AndroidPluginManager : PlatformPluginManager
 		adsProviders["RM"].FalseBackFromBackgroundEvent += new AdAction(BlockBackFromBackground);
 
 		Logger.Log("InitProviders: SmallRevMobProvider");
-		GameObject GOSMallRevMobProvider = new GameObject("SmallRevMobProvider", typeof(IOSSmallRevmobProvider));
-		adsProviders.Add("rm", GOSMallRevMobProvider.GetComponent<IOSSmallRevmobProvider>());
+		GameObject GOSmallRevMobProvider = new GameObject("SmallRevMobProvider", typeof(IOSSmallRevmobProvider));
+		adsProviders.Add("rm", GOSmallRevMobProvider.GetComponent<IOSSmallRevmobProvider>());
 		// This provider reuses the RM key and subscribes to no events, so its ads never report an
 		// end or a failure here.
 		adsProviders["rm"].Initialize(this.transform, providerKey["RM"]);
