@@ -194,10 +194,10 @@ public class AndroidMdotMProvider : MonoBehaviour,IAdsProvider
         bannerID = ids[0];
         interstitialID = ids[1];
 
-        GameObject m = null;
-        m = new GameObject("MdotMAndroidManager", typeof(MdotMAndroidManager));
+        GameObject go = null;
+        go = new GameObject("MdotMAndroidManager", typeof(MdotMAndroidManager));
 
-        m = new GameObject("MdotMAndroidEventListener", typeof(MdotMAndroidEventListener));
+        go = new GameObject("MdotMAndroidEventListener", typeof(MdotMAndroidEventListener));
         
         InitEventHandlers();
         Logger.Log("Finish MdotM Initialization ( Initialize )");
