@@ -163,14 +163,14 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 		// In the editor revmob stays null, so ShowAd(small) and ShowMoreGames return false there.
 		if ( !Application.isEditor )
 		{
-			AndroidRevmobProvider[] revmobProvider = (AndroidRevmobProvider[])FindObjectsOfType( typeof(AndroidRevmobProvider) );
-			if ( revmobProvider.Length <= 0 )
+			AndroidRevmobProvider[] revmobProviders = (AndroidRevmobProvider[])FindObjectsOfType( typeof(AndroidRevmobProvider) );
+			if ( revmobProviders.Length <= 0 )
 			{
 				Logger.Log( "WARNING!!! There is no revmobProvider on scene create one before init FastRevMob" );
 			}
 			else
 			{
-				revmob = revmobProvider[0].GetRevMobInstance();
+				revmob = revmobProviders[0].GetRevMobInstance();
 			}
 		}
 	
@@ -237,14 +237,14 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 		}
 		else if ( Screen.width > Screen.height )
 		{
-			H =( (float)Screen.height )/ ( (float)Screen.width) ;
+			H = (float)Screen.height / Screen.width;
 			if ( H <0.5f )
 				H = 0.5f;
 			W = 1;
 		}
 		else
 		{
-			W = (float)Screen.width / (float)Screen.height ; 
+			W = (float)Screen.width / Screen.height;
 			if ( W < 0.5f )
 				W = 0.5f;
 			H = 1;
@@ -358,7 +358,7 @@ public class AndroidFastRevmobProvider : MonoBehaviour, IAdsProvider
 				LoadAd();
 			}
 			
-			GUI.DrawTextureWithTexCoords( new Rect( 0, 0, (float)Screen.width, (float)Screen.height ), RevMobTex, TexCords );
+			GUI.DrawTextureWithTexCoords( new Rect( 0, 0, Screen.width, Screen.height ), RevMobTex, TexCords );
 			GUI.DrawTexture(CrossPos, RevMobCross);
 			// The cross button is checked first so a tap on it closes the ad without also
 			// triggering the full-screen link button below.
