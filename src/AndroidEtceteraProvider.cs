@@ -52,7 +52,7 @@ public class AndroidEtceteraProvider : MonoBehaviour
 		}
 	}
 	
-	public void OnPomptFinished( string text )
+	public void OnPromptFinished( string text )
 	{
 		if ( PromptWithOneFieldFinishedEvent != null )
 		{
@@ -60,15 +60,15 @@ public class AndroidEtceteraProvider : MonoBehaviour
 		}
 	}
 	
-	public void OnPomptFinished( string text1, string test2 )
+	public void OnPromptFinished( string text1, string text2 )
 	{
 		if ( PromptWithTwoFieldFinishedEvent != null )
 		{
-			PromptWithTwoFieldFinishedEvent( text1, test2 );
+			PromptWithTwoFieldFinishedEvent( text1, text2 );
 		}
 	}
 	
-	public void OnPomptCancelled()
+	public void OnPromptCancelled()
 	{
 		if ( PromptCancelledEvent != null )
 		{
@@ -93,9 +93,9 @@ public class AndroidEtceteraProvider : MonoBehaviour
 		}
 		
 		EtceteraAndroidManager.alertButtonClickedEvent += OnPopupClick;
-		EtceteraAndroidManager.promptFinishedWithTextEvent += OnPomptFinished;
-		EtceteraAndroidManager.twoFieldPromptFinishedWithTextEvent += OnPomptFinished;
-		EtceteraAndroidManager.promptCancelledEvent += OnPomptCancelled;
+		EtceteraAndroidManager.promptFinishedWithTextEvent += OnPromptFinished;
+		EtceteraAndroidManager.twoFieldPromptFinishedWithTextEvent += OnPromptFinished;
+		EtceteraAndroidManager.promptCancelledEvent += OnPromptCancelled;
 	}
 	
 	public void Initialize()

@@ -759,9 +759,9 @@ public class AndroidPluginManager : PlatformPluginManager
 		etcetera.Initialize(this.transform);
 		etcetera.PopupButtonClickEvent += new AdActionString(OnPopupClick);
 		etcetera.PopupCancelledEvent += new AdAction(OnPopupCancelled);     
-		etcetera.PromptCancelledEvent += new AdAction(OnPomptCancelled);    
-		etcetera.PromptWithOneFieldFinishedEvent += new AdActionString(OnPomptFinished);     
-		etcetera.PromptWithTwoFieldFinishedEvent += new AdActionDoubleString(OnPomptFinished);
+		etcetera.PromptCancelledEvent += new AdAction(OnPromptCancelled);    
+		etcetera.PromptWithOneFieldFinishedEvent += new AdActionString(OnPromptFinished);     
+		etcetera.PromptWithTwoFieldFinishedEvent += new AdActionDoubleString(OnPromptFinished);
 		etcetera.UpdatePopupFinnishedEvent += new AdAction(OnUpdatePopupFinnished);
 		etcetera.FalseBackFromBackgroundEvent += new AdAction(BlockBackFromBackground);
 

@@ -523,9 +523,9 @@ public class EditorPluginManager : PlatformPluginManager
 					// Only one or two fields produce a result; other counts close the prompt
 					// without a callback.
 					if (placeholders.Length == 1)
-						OnPomptFinished(placeholders[0]); 
+						OnPromptFinished(placeholders[0]); 
 					else if (placeholders.Length == 2)
-						OnPomptFinished(placeholders[0], placeholders[1]);
+						OnPromptFinished(placeholders[0], placeholders[1]);
 				}
 				
 				if (GUI.Button(new Rect(Screen.width*0.52f, 
@@ -533,7 +533,7 @@ public class EditorPluginManager : PlatformPluginManager
 				                        Screen.width*0.18f , 
 				                        Screen.height*0.1f), "CANCEL")) {
 					promptActive = false;
-					OnPomptCancelled();
+					OnPromptCancelled();
 				}
 			}
 		}

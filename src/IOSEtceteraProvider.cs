@@ -60,7 +60,7 @@ public class IOSEtceteraProvider : MonoBehaviour
 		}
 	}
 
-	private void OnPomptFinished(string text)
+	private void OnPromptFinished(string text)
 	{
 		if (PromptWithOneFieldFinishedEvent != null)
 		{
@@ -68,7 +68,7 @@ public class IOSEtceteraProvider : MonoBehaviour
 		}
 	}
 
-	private void OnPomptFinished(string text1, string text2)
+	private void OnPromptFinished(string text1, string text2)
 	{
 		if (PromptWithTwoFieldFinishedEvent != null)
 		{
@@ -76,7 +76,7 @@ public class IOSEtceteraProvider : MonoBehaviour
 		}
 	}
 
-	private void OnPomptCancelled()
+	private void OnPromptCancelled()
 	{
 		if (PromptCancelledEvent != null)
 		{
@@ -103,9 +103,9 @@ public class IOSEtceteraProvider : MonoBehaviour
 
 		EtceteraManager.alertButtonClickedEvent += OnPopupClick;
 		EtceteraManager.alertCancelledEvent += OnPopupCancelled;
-		EtceteraManager.promptFinishedWithTextEvent += OnPomptFinished;
-		EtceteraManager.twoFieldPromptFinishedWithTextEvent += OnPomptFinished;
-		EtceteraManager.promptCancelledEvent += OnPomptCancelled;
+		EtceteraManager.promptFinishedWithTextEvent += OnPromptFinished;
+		EtceteraManager.twoFieldPromptFinishedWithTextEvent += OnPromptFinished;
+		EtceteraManager.promptCancelledEvent += OnPromptCancelled;
 		EtceteraManager.mailComposerFinishedEvent += OnMailComposerFinished;
 	}
 
@@ -116,9 +116,9 @@ public class IOSEtceteraProvider : MonoBehaviour
 	{
 		EtceteraManager.alertButtonClickedEvent -= OnPopupClick;
 		EtceteraManager.alertCancelledEvent -= OnPopupCancelled;
-		EtceteraManager.promptFinishedWithTextEvent -= OnPomptFinished;
-		EtceteraManager.twoFieldPromptFinishedWithTextEvent -= OnPomptFinished;
-		EtceteraManager.promptCancelledEvent -= OnPomptCancelled;
+		EtceteraManager.promptFinishedWithTextEvent -= OnPromptFinished;
+		EtceteraManager.twoFieldPromptFinishedWithTextEvent -= OnPromptFinished;
+		EtceteraManager.promptCancelledEvent -= OnPromptCancelled;
 		EtceteraManager.mailComposerFinishedEvent -= OnMailComposerFinished;
 	}
 

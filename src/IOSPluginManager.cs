@@ -683,9 +683,9 @@ public class IOSPluginManager : PlatformPluginManager
         etcetera.Initialize(transform);
         etcetera.PopupButtonClickEvent += OnPopupClick;
         etcetera.PopupCancelledEvent += OnPopupCancelled;
-        etcetera.PromptCancelledEvent += OnPomptCancelled;
-        etcetera.PromptWithOneFieldFinishedEvent += OnPomptFinished;
-        etcetera.PromptWithTwoFieldFinishedEvent += OnPomptFinished;
+        etcetera.PromptCancelledEvent += OnPromptCancelled;
+        etcetera.PromptWithOneFieldFinishedEvent += OnPromptFinished;
+        etcetera.PromptWithTwoFieldFinishedEvent += OnPromptFinished;
         etcetera.UpdatePopupFinnishedEvent += OnUpdatePopupFinnished;
         etcetera.FalseBackFromBackgroundEvent += BlockBackFromBackground;
         #endregion

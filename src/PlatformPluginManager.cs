@@ -1207,7 +1207,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 	/// <summary>
 	/// The one-field prompt closed with OK; raises PromptWithOneFieldFinishedEvent with the text.
 	/// </summary>
-	protected void OnPomptFinished(string text)
+	protected void OnPromptFinished(string text)
 	{
 		etceteraDisplayed = false;
 		if (PromptWithOneFieldFinishedEvent != null)
@@ -1219,7 +1219,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 	/// <summary>
 	/// The two-field prompt closed with OK; raises PromptWithTwoFieldFinishedEvent with the texts.
 	/// </summary>
-	protected void OnPomptFinished(string text1, string text2)
+	protected void OnPromptFinished(string text1, string text2)
 	{
 		etceteraDisplayed = false;
 		if (PromptWithTwoFieldFinishedEvent != null)
@@ -1231,7 +1231,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 	/// <summary>
 	/// The prompt was cancelled; raises PromptCancelledEvent.
 	/// </summary>
-	protected void OnPomptCancelled()
+	protected void OnPromptCancelled()
 	{
 		etceteraDisplayed = false;
 		if (PromptCancelledEvent != null)
