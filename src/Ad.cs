@@ -12,7 +12,7 @@ public struct Ad
     /// <summary>
     /// Any of these characters ends the name and starts the params. '@' also introduces a location.
     /// </summary>
-    private static readonly char[] separatos = new char[]{'!', '@', '#', '$', '%', '^', '&', '*', '|', '?', '+', '='};
+    private static readonly char[] separators = new char[]{'!', '@', '#', '$', '%', '^', '&', '*', '|', '?', '+', '='};
 
     /// <summary>
     /// Initializes a new instance of the <see cref="Ad"/> struct.
@@ -24,7 +24,7 @@ public struct Ad
     {
         // "Promo!x@home#y" gives name "Promo", params "!x@home#y" and location "home": the text
         // after '@' up to the next separator or the end.
-        int firstIndex = name.IndexOfAny(separatos);
+        int firstIndex = name.IndexOfAny(separators);
 
         // With no separator, the whole string is the name and the other fields are empty.
         if (firstIndex == -1)
@@ -38,21 +38,21 @@ public struct Ad
             adName = name.Substring(0, firstIndex);
             adParams = name.Substring(firstIndex);
 
-            int localIndex = adParams.IndexOf('@');
+            int locationIndex = adParams.IndexOf('@');
 
-            if (localIndex == -1)
+            if (locationIndex == -1)
             {
                 adLocation = string.Empty;
             }
             else
             {
-                int last = adParams.IndexOfAny(separatos, localIndex + 1);
+                int locationEnd = adParams.IndexOfAny(separators, locationIndex + 1);
 
-                if (last == -1)
+                if (locationEnd == -1)
                 {
-                    last = adParams.Length;
+                    locationEnd = adParams.Length;
                 }
-                adLocation = adParams.Substring(localIndex + 1, last - localIndex - 1);
+                adLocation = adParams.Substring(locationIndex + 1, locationEnd - locationIndex - 1);
             }
         }
     }
