@@ -140,11 +140,11 @@ public class EditorPluginManager : PlatformPluginManager
 		}
 		
 		// actualAd changes only on success, so a failed attempt keeps the previous ad recorded.
-		bool adShowed = adsProviders[ad.Name].ShowAd();
-		if (adShowed)
+		bool shown = adsProviders[ad.Name].ShowAd();
+		if (shown)
 			actualAd = ad;
 		
-		return adShowed;
+		return shown;
 	}
 
 	public override void ShowLeaderboard (string leaderboardId, LeaderboardTimeScope timeScope)
@@ -162,7 +162,7 @@ public class EditorPluginManager : PlatformPluginManager
 		return false;
 	}
 
-	public override void ReportAchievement (string achevemenetId, float percent)
+	public override void ReportAchievement (string achievementId, float percent)
 	{
 		Logger.Log("ShowLeaderboards NOT IMPLEMENTED FOR ANDROID");
 	}
@@ -183,11 +183,11 @@ public class EditorPluginManager : PlatformPluginManager
 			adsProviders[actualBanner.Name].HideBanner();
 		}
 		
-		bool adShowed = adsProviders[ad.Name].ShowMoreGames();
-		if (adShowed)
+		bool shown = adsProviders[ad.Name].ShowMoreGames();
+		if (shown)
 			actualAd = ad;
 		
-		return adShowed;
+		return shown;
 	}
 
 	public override void ReportScore (int score, string leaderboardId)
@@ -432,10 +432,10 @@ public class EditorPluginManager : PlatformPluginManager
 		
 		//creatig instance of fast revmob provider
 		
-		GameObject fm = new GameObject ("FastRevMobProvider" , typeof(IOSFastRevmobProvider));
+		GameObject fastRmObject = new GameObject ("FastRevMobProvider" , typeof(IOSFastRevmobProvider));
 		// This provider does not subscribe to banner hide or not-shown events, unlike the ones
 		// made by InitProvider.
-		adsProviders.Add("FRM", fm.GetComponent<IOSFastRevmobProvider>());
+		adsProviders.Add("FRM", fastRmObject.GetComponent<IOSFastRevmobProvider>());
 		
 		adsProviders["FRM"].Initialize(this.transform, null);
 		adsProviders["FRM"].EndOfAdEvent += EndOfAd;
@@ -462,12 +462,12 @@ public class EditorPluginManager : PlatformPluginManager
 	private void InitParams()
 	{
 		// Loads by project asset path rather than from a Resources folder.
-		TextAsset plstFile = (TextAsset)Resources.LoadAssetAtPath("Assets/Editor/PluginManager/Editor/editorConfig.xml", typeof(TextAsset));
-		if (plstFile == null){
+		TextAsset plistFile = (TextAsset)Resources.LoadAssetAtPath("Assets/Editor/PluginManager/Editor/editorConfig.xml", typeof(TextAsset));
+		if (plistFile == null){
 			Debug.Log("LOL not exists");
 			return;
 		}
-		Dictionary<string, string> plist = PlistSimpleReader.LoadPlist(plstFile.text);
+		Dictionary<string, string> plist = PlistSimpleReader.LoadPlist(plistFile.text);
 		
 		if (!ParsePlist(plist)){
 			Debug.LogError("ERROR WHILE PARSING PLIST : " + PlistAndAppVerReader.GetBundleIdentifier() + ".plist , check this plist, you must add this to xcode manualy, but this is in xcode catalog");

@@ -730,12 +730,12 @@ public class IOSPluginManager : PlatformPluginManager
             // The small provider "rm" and the fast provider "FRM" are created only together with
             // "RM" and share its key. Dictionary keys are case-sensitive, so "rm" and "RM" are
             // separate entries.
-            GameObject rmObject1 = new GameObject("SmallRevMobProvider", typeof(IOSSmallRevmobProvider));
-            adsProviders.Add("rm", rmObject1.GetComponent<IOSSmallRevmobProvider>());
+            GameObject smallRmObject = new GameObject("SmallRevMobProvider", typeof(IOSSmallRevmobProvider));
+            adsProviders.Add("rm", smallRmObject.GetComponent<IOSSmallRevmobProvider>());
             adsProviders["rm"].Initialize(transform, providerKey["RM"]);
 
-            GameObject rmObject2 = new GameObject("FastRevMobProvider", typeof(IOSFastRevmobProvider));
-            adsProviders.Add("FRM", rmObject2.GetComponent<IOSFastRevmobProvider>());
+            GameObject fastRmObject = new GameObject("FastRevMobProvider", typeof(IOSFastRevmobProvider));
+            adsProviders.Add("FRM", fastRmObject.GetComponent<IOSFastRevmobProvider>());
             // "FRM" also switches touch input off and back on around its ad through the two events
             // below.
             adsProviders["FRM"].Initialize(transform, null);

@@ -879,7 +879,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 	/// <summary>
 	/// Reports progress on an achievement.
 	/// </summary>
-	public abstract void ReportAchievement(string achevemenetId, float percent);
+	public abstract void ReportAchievement(string achievementId, float percent);
 
 	/// <summary>
 	/// Resets the achievements.

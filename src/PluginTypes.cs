@@ -265,7 +265,7 @@ public interface IPlatformPluginManager {
 	void ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope);
 	void ShowLeaderboards(LeaderboardTimeScope timeScope);
 	bool IsAchievementReached(string achievementId);
-	void ReportAchievement(string achevemenetId, float percent);
+	void ReportAchievement(string achievementId, float percent);
 	void ResetAchievements();
 	void ShowAchievements();
 	void ReportScore(int score, string leaderboardId);
