@@ -157,9 +157,9 @@ public class BubblesManager : MonoBehaviour
 
         // Rotates the tag queue by putting the dequeued tag back at the end: MW, KD, WN, MW...
         // Start must have filled the queue before the first spawn.
-        string tmp_tag = tags.Dequeue();
-        tags.Enqueue(tmp_tag);
-        newBubbleAd.Init(tmp_tag);
+        string bubbleTag = tags.Dequeue();
+        tags.Enqueue(bubbleTag);
+        newBubbleAd.Init(bubbleTag);
 	    newBubbleAd.transform.parent = transform;	
 		newBubbleAd.gameObject.layer = bubbleLayer;
 		
@@ -189,9 +189,9 @@ public class BubblesManager : MonoBehaviour
 
         // Makes sure the provider has the ad for this tag prepared before the bubble can be
         // tapped.
-        if (chartboost != null && chartboost.HavePreparedCustomAd(tmp_tag) == false)
+        if (chartboost != null && chartboost.HavePreparedCustomAd(bubbleTag) == false)
         {
-            chartboost.PrepareCustomAd(tmp_tag);
+            chartboost.PrepareCustomAd(bubbleTag);
         }
 	}
 

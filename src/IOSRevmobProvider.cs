@@ -311,11 +311,11 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
 
         // ids must hold at least one element; ids[0] is the app id of the platform running, and
         // AndroidRevmobProvider passes the Android one through here too.
-        Dictionary<string, string> _appIDs = new Dictionary<string, string>{{"IOS", ids[0]}, {"Android", ids[0]}};
+        Dictionary<string, string> appIds = new Dictionary<string, string>{{"IOS", ids[0]}, {"Android", ids[0]}};
 
         // RevMob sends its callbacks to the object with this transform's name, so the name must
         // stay unique in the scene.
-        revmob = RevMob.Start(_appIDs, transform.name);
+        revmob = RevMob.Start(appIds, transform.name);
         revmob.SetTimeoutInSeconds(10);
 
     

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using UnityEngine;
 
-//Helompers to obtain the application version from xcode (on ios it is determined in xcode)
+//Helpers to obtain the application version from xcode (on ios it is determined in xcode)
 //And to get configuration from plist
 public class PlistAndAppVerReader : MonoBehaviour
 {
@@ -63,20 +63,20 @@ public class PlistAndAppVerReader : MonoBehaviour
 
 	public static Dictionary<string, string> GetPlistDict (string filename)
 	{
-		Dictionary<string, string> outDict = new Dictionary<string, string>();
+		Dictionary<string, string> plist = new Dictionary<string, string>();
 
-		string res = _GetPlist(filename);
+		string joined = _GetPlist(filename);
 
 		// The native result alternates keys and values joined by ";;;", so "a;;;1;;;b;;;2" becomes
 		// {a: 1, b: 2}. An odd count or a repeated key throws.
-		string[] res_arr = res.Split(new string[]{";;;"}, System.StringSplitOptions.None);
+		string[] keysAndValues = joined.Split(new string[]{";;;"}, System.StringSplitOptions.None);
 
-		for (int i = 0; i < res_arr.Length; i+=2)
+		for (int i = 0; i < keysAndValues.Length; i+=2)
 		{
-			Debug.Log(res_arr[i] + " === " + res_arr[i+1]);
-			outDict.Add(res_arr[i], res_arr[i+1]);
+			Debug.Log(keysAndValues[i] + " === " + keysAndValues[i+1]);
+			plist.Add(keysAndValues[i], keysAndValues[i+1]);
 		}
 
-		return outDict;
+		return plist;
 	}
 }
