@@ -176,8 +176,6 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
     /// </summary>
     RevMobBanner CreateBanner(BannerPosition position, Vector2 size)
     {
-        RevMobBanner rvBanner = null;
-        
         Vector2 resolution = GetXCODEResolution();
         ScreenOrientation[] allScreenOrients = GetScreenOrientations();
         
@@ -209,8 +207,7 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
         }
         
         Logger.Log("CREATE BANNER IN bannerX=" + bannerX + " bannerY=" + bannerY + " size=" + size);
-        rvBanner = revmob.CreateBanner(bannerX, bannerY, size.x, size.y, allScreenOrients);
-        return rvBanner;
+        return revmob.CreateBanner(bannerX, bannerY, size.x, size.y, allScreenOrients);
     }
 
     ScreenOrientation[] GetScreenOrientations()
@@ -234,19 +231,19 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
     /// </summary>
     Vector2 GetXCODEResolution()
     {
-        float realY = 0;
-        float realX = 0;
+        float width = 0;
+        float height = 0;
         if(deviceType == IOSDeviceType.iphone5)
         {
             if(PluginManager.GetLocalParameter("isLandscape") == "true")
             {
-                realY = 568;
-                realX = 320;
+                width = 568;
+                height = 320;
             }
             else
             {
-                realY = 320;
-                realX = 568;
+                width = 320;
+                height = 568;
             }
             
             
@@ -255,30 +252,30 @@ public class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider
         {
             if(PluginManager.GetLocalParameter("isLandscape") == "true")
             {
-                realY = 1024;
-                realX = 768;
+                width = 1024;
+                height = 768;
             }
             else
             {
-                realY = 768;
-                realX = 1024;
+                width = 768;
+                height = 1024;
             }
         }
         else
         {
             if(PluginManager.GetLocalParameter("isLandscape") == "true")
             {
-                realY = 480;
-                realX = 320;
+                width = 480;
+                height = 320;
             }
             else
             {
-                realY = 320;
-                realX = 480;
+                width = 320;
+                height = 480;
             }
             
         }
-        return new Vector2(realY,realX);
+        return new Vector2(width,height);
         
     }
     #endregion

@@ -30,14 +30,14 @@ public class IOSSmallRevmobProvider : MonoBehaviour, IAdsProvider
             {
                 // Takes the first IOSRevmobProvider found; that provider must already exist and be
                 // initialized before this call.
-                IOSRevmobProvider[] rps = (IOSRevmobProvider[])UnityEngine.Object.FindObjectsOfType(typeof(IOSRevmobProvider));
-                if(rps.Length <= 0)
+                IOSRevmobProvider[] revmobProviders = (IOSRevmobProvider[])UnityEngine.Object.FindObjectsOfType(typeof(IOSRevmobProvider));
+                if(revmobProviders.Length <= 0)
                 {
                     Logger.Log("WARNING!!! There is no revmobProvider on scene create one before init FastRevMob");
                 }
                 else
                 {
-                    revmobProvider = rps[0];
+                    revmobProvider = revmobProviders[0];
                 }
                 
             }
