@@ -53,9 +53,9 @@ public class InteligentAdSequence : AdSequenceReader
         }
         equalWeight = true;
 
-        foreach (KeyValuePair<string, float> var in adsWeight)
+        foreach (KeyValuePair<string, float> entry in adsWeight)
         {
-            adsProportions[var.Key] = adsProportions[var.Key] / adsProportions.Count;
+            adsProportions[entry.Key] = adsProportions[entry.Key] / adsProportions.Count;
         }
         // While all weights are 1, the sum equals the number of distinct names.
         adsWeightSum = adsProportions.Count;
@@ -63,9 +63,9 @@ public class InteligentAdSequence : AdSequenceReader
 
     private void ResetCounters()
     {
-        foreach (KeyValuePair<string, float> var in adsWeight)
+        foreach (KeyValuePair<string, float> entry in adsWeight)
         {
-            adsCounter[var.Key] = 0;
+            adsCounter[entry.Key] = 0;
         }
 
         adsCount = 0;
@@ -90,9 +90,9 @@ public class InteligentAdSequence : AdSequenceReader
         }
 
         adsWeightSum = 0f;
-        foreach (KeyValuePair<string, float> var in adsWeight)
+        foreach (KeyValuePair<string, float> entry in adsWeight)
         {
-            adsWeightSum += var.Value;
+            adsWeightSum += entry.Value;
         }
 
         // Once any weight other than 1 is set, equalWeight stays false even if that weight is

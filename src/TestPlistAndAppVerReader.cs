@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-//Helompers to obtain the application version from xcode (on ios it is determined in xcode)
+//Helpers to obtain the application version from xcode (on ios it is determined in xcode)
 public class TestPlistAndAppVerReader : MonoBehaviour 
 {
     /// <summary>
@@ -21,9 +21,9 @@ public class TestPlistAndAppVerReader : MonoBehaviour
             Debug.Log("Plist content: ");
             Dictionary<string, string> dict = PlistAndAppVerReader.GetPlistDict("testplist");
 
-            foreach (KeyValuePair<string, string> var in dict)
+            foreach (KeyValuePair<string, string> entry in dict)
             {
-                Debug.Log(var.Key + "   :   " + var.Value);
+                Debug.Log(entry.Key + "   :   " + entry.Value);
             }
         }
     }
