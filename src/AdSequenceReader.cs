@@ -38,37 +38,37 @@ public class AdSequenceReader
         // Entries are separated by ';', each either "name" or "count-name"; "2-A;B" gives A, A, B.
         // Empty entries, entries with more than one '-', and non-numeric counts are skipped, and a
         // count of 0 or less adds nothing.
-        string[] splitted = sequence.Split(';');
+        string[] entries = sequence.Split(';');
 
         adQueue = new Queue<Ad>();
 
-        if (splitted.Length > 0)
+        if (entries.Length > 0)
         {
-            for (int i = 0; i != splitted.Length; ++i)
+            for (int i = 0; i != entries.Length; ++i)
             {
-                if (splitted[i] == null || splitted[i] == string.Empty)
+                if (entries[i] == null || entries[i] == string.Empty)
                     continue;
 
-                string[] subSplitted = splitted[i].Split('-');
+                string[] parts = entries[i].Split('-');
 
-                if (subSplitted.Length == 0 || subSplitted.Length > 2)
+                if (parts.Length == 0 || parts.Length > 2)
                 {
                     //error, skip substring
                     continue;
                 }
 
-                if (subSplitted.Length == 1)
+                if (parts.Length == 1)
                 {
-                    adQueue.Enqueue(new Ad(subSplitted[0]));
+                    adQueue.Enqueue(new Ad(parts[0]));
                 }
                 else
                 {
                     int repeat = 0;
-                    if (int.TryParse(subSplitted[0], out repeat))
+                    if (int.TryParse(parts[0], out repeat))
                     {
                         for (int j = 0; j < repeat; j++)
                         {
-                            adQueue.Enqueue(new Ad(subSplitted[1]));
+                            adQueue.Enqueue(new Ad(parts[1]));
                         }
                     }
                     else
